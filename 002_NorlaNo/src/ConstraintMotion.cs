@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class ConstraintMotion : MonoBehaviour
+{
+	bool xMotion = true;
+	bool yMotion = true;
+	bool zMotion = true;
+    
+    public ConstraintMotion(){}
+	
+	[AddComponentMenu("Physics/Constrain Motion")]
+	void FixedUpdate ()
+	{
+	    Vector3 localSpeed = transform.InverseTransformDirection(rigidbody.velocity);
+	    if (!xMotion)
+	        localSpeed.x = 0;
+	    if (!yMotion)
+	        localSpeed.y = 0;
+	    if (!zMotion)
+	        localSpeed.z = 0;
+		
+		// Account out the local axis motion
+	    rigidbody.AddRelativeForce(-localSpeed, ForceMode.VelocityChange);
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CreditsBox : HUDBox 
+{	
+	public static GameObject Create()
+	{
+	    GameObject obj = (GameObject)Instantiate(MenuResources.CreditsBox);
+	    return obj;
+	}
+	
+	protected override void Initialise()
+	{
+		// Moves the close button by the screen offset converted to world space.
+		btnClose.transform.Translate(Utility.ScreenToWorldPoint(Utility.GetOffsetPos()));
+	}
+}

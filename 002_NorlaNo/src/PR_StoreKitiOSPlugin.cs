@@ -1,0 +1,9 @@
+using UnityEngine;
+using NorlaNo;
+
+/// <summary>
+/// Empty on this platform; holds no members.
+/// </summary>
+public class PR_StoreKitiOSPlugin : MonoBehaviour
+{
+}
