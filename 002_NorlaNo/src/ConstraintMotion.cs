@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[AddComponentMenu("Physics/Constrain Motion")]
 public class ConstraintMotion : MonoBehaviour
 {
 	bool xMotion = true;
@@ -8,7 +9,6 @@ public class ConstraintMotion : MonoBehaviour
     
     public ConstraintMotion(){}
 	
-	[AddComponentMenu("Physics/Constrain Motion")]
 	void FixedUpdate ()
 	{
 	    Vector3 localSpeed = transform.InverseTransformDirection(rigidbody.velocity);

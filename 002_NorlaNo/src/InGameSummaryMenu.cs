@@ -95,13 +95,13 @@ public class InGameSummaryMenu : InGameMenu {
 	#region ICON CLICKED
 	public void onFacebookShare()
 	{
-		if(NorlaNo.PlayRivals.IsSessionValid())
+		if(NorlaNo.AldaRex.IsSessionValid())
 		{
 			string ImageUrl = "https://images.example/games/stunt/Icon_256x256.png";
 			string description = "JetStunt3D is an 3D stunt game with where the pilot will have to pass through the rings of different sizes and shapes without hitting to the obstacles.";
 			string name = "I just completed a stunt level in the fun JetStunt game. Come here and play with me.";
 
-			NorlaNo.PlayRivals.FacebookPostDialog("me", name, "Level " + GlobalVariables.curLevel, description, Config_Links.GetStoreLink(), ImageUrl, description);
+			NorlaNo.AldaRex.FacebookPostDialog("me", name, "Level " + GlobalVariables.curLevel, description, Config_Links.GetStoreLink(), ImageUrl, description);
 		}
 	}
 	#endregion

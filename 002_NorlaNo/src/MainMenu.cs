@@ -229,7 +229,7 @@ public class MainMenu : Menu {
 		btnInfo.AddEventListener("onInfo");
 
 		// If a session already exists, the button offers logging out.
-		if(NorlaNo.PlayRivals.IsSessionValid())
+		if(NorlaNo.AldaRex.IsSessionValid())
 		{
 			btnFBLogin.Text = "Log out";
 		}
@@ -367,21 +367,21 @@ public class MainMenu : Menu {
 	void onFBLogin()
 	{
 		// Initialise is called before the session check on every tap.
-		NorlaNo.PlayRivals.Initialise();
-		if(NorlaNo.PlayRivals.IsSessionValid())
+		NorlaNo.AldaRex.Initialise();
+		if(NorlaNo.AldaRex.IsSessionValid())
 		{
 			// While logged in, a tap logs out: the picture is cleared and the info box is
 			// refreshed first, then the logout call is made.
 			btnFBLogin.Text = "Log in";
 			NorlaNo.PR_Facebook.profilePicture = null;
 			PlayerInfoBox.instance.UpdateProfilePicture();
-			NorlaNo.PlayRivals.LogoutFacebook();
+			NorlaNo.AldaRex.LogoutFacebook();
 		}
 		else
 		{
 			// When logged out, this asks for gamer info with login; the button text changes later,
 			// in OnFBProfileLoaded.
-			NorlaNo.PlayRivals.GetGamerInfo(true);
+			NorlaNo.AldaRex.GetGamerInfo(true);
 		}
 	}
 

@@ -17,7 +17,7 @@ public class PR_LiveTileHelper : MonoBehaviour {
 	                                       string backBackgroundURL = null, 
 	                                       string wideaBackBackgroundURL= null ) 
 	{
-		PlayRivalsWP8.UpdateFlipTileData ( title, count, backTitle, backContent, wideBackContent,
+		CyteTro.UpdateFlipTileData ( title, count, backTitle, backContent, wideBackContent,
 		                                  smallBackgroundURL, backgroundURL, wideBackgroundURL,
 		                                  backBackgroundURL, wideaBackBackgroundURL ) ;
 	}
@@ -33,7 +33,7 @@ public class PR_LiveTileHelper : MonoBehaviour {
 		byte r = (byte) Mathf.RoundToInt ( 255.0f * a_BackgroundColor.r ) ;
 		byte g = (byte) Mathf.RoundToInt ( 255.0f * a_BackgroundColor.g ) ;
 		byte b = (byte) Mathf.RoundToInt ( 255.0f * a_BackgroundColor.b ) ;
-		PlayRivalsWP8.UpdateIconicTileData ( a_Title, a_Count, a_WideContent1, a_WideContent2, a_WideContent3,
+		CyteTro.UpdateIconicTileData ( a_Title, a_Count, a_WideContent1, a_WideContent2, a_WideContent3,
 			                                a_SmallImageURL, a_ImageURL, a, r, g, b ) ;
 	}
 
@@ -52,12 +52,12 @@ public class PR_LiveTileHelper : MonoBehaviour {
 	public static void UpdateCycleTileData ( string title, int count, string smallBackgroundURL = null,
 	                                       string[] cycleImageURLs = null ) 
 	{
-		PlayRivalsWP8.UpdateCycleTileData ( title, count, smallBackgroundURL, cycleImageURLs ) ;
+		CyteTro.UpdateCycleTileData ( title, count, smallBackgroundURL, cycleImageURLs ) ;
 	}
 
 	public static void UpdateTileCountOnly ( int count ) 
 	{
-		PlayRivalsWP8.UpdateTileCountOnly ( count ) ;
+		CyteTro.UpdateTileCountOnly ( count ) ;
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ public class PR_LiveTileHelper : MonoBehaviour {
 		// If the download fails, nothing is written, but the callback still runs.
 		if ( string.IsNullOrEmpty ( www.error ) )
 		{
-			PlayRivalsWP8.WriteAllBytesToIsolatedStorage ( www.bytes, GetTileCachingDirectory ( a_FileName ) ) ;
+			CyteTro.WriteAllBytesToIsolatedStorage ( www.bytes, GetTileCachingDirectory ( a_FileName ) ) ;
 		}
 
 		// Waits three more frames before the callback and before destroying the host object.

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-using MiniJSON;
 using NorlaNo;
-using PlayRivals_WP8;
 
 public class PR_Menu_FacebookDialogs : PR_Object {
 
@@ -15,7 +13,7 @@ public class PR_Menu_FacebookDialogs : PR_Object {
 	
 	private void Start() {
 		
-		PlayRivals.Initialise ();
+		AldaRex.Initialise ();
 		requestsList = new ArrayList();
 	}
 
@@ -28,7 +26,7 @@ public class PR_Menu_FacebookDialogs : PR_Object {
 		// menu
 		GUILayout.BeginArea (new Rect (10, 10, 400, 800));
 		if(GUILayout.Button("Get Gamer Info", GUILayout.Height (btnHeight))) {
-			PlayRivals.GetGamerInfo(true);
+			AldaRex.GetGamerInfo(true);
 		}
 
 		GUILayout.BeginHorizontal ();
@@ -39,19 +37,19 @@ public class PR_Menu_FacebookDialogs : PR_Object {
 
 		if(GUILayout.Button("Post Dialog Test", GUILayout.Height (btnHeight))) {
 			string imageUrl = "http://images.example/sample-game/GameLogo.png";
-			PlayRivals.FacebookPostDialog("123456789", "Dialog Test", "Dialog Caption", "This is a test post dialog message", "http://game-portal.example", imageUrl, strMessage );
+			AldaRex.FacebookPostDialog("123456789", "Dialog Test", "Dialog Caption", "This is a test post dialog message", "http://game-portal.example", imageUrl, strMessage );
 		}
 		
 		if(GUILayout.Button("Send App Request", GUILayout.Height (btnHeight))) {
-			PlayRivals.SendAppRequest("123456789", strMessage);
+			AldaRex.SendAppRequest("123456789", strMessage);
 		}
 
 		if(GUILayout.Button("Send App Requests to friends", GUILayout.Height (btnHeight))) {
-			PlayRivals.SendAppRequestToFriends (strMessage);
+			AldaRex.SendAppRequestToFriends (strMessage);
 		}
 
 		if(GUILayout.Button("Get App Requests", GUILayout.Height (btnHeight))) {
-			PlayRivals.GetAppRequests (CallbackRequests);
+			AldaRex.GetAppRequests (CallbackRequests);
 		}
 
 		if(GUILayout.Button("Publish Story", GUILayout.Height (btnHeight))) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using NorlaNo;
-using MiniJSONUPR;
 
 using System.Collections; // for ArraryList;
 
@@ -31,8 +30,8 @@ public class PR_Menu_FacebookWorkFlow : PR_Object { // added for PlayRivals
 	/// </summary>
 	void Start()
 	{
-		PlayRivals.Initialise (); // added for PlayRivals
-		PlayRivals.GetGamerInfo(true); // added for PlayRivals
+		AldaRex.Initialise (); // added for PlayRivals
+		AldaRex.GetGamerInfo(true); // added for PlayRivals
 
         sortedScoreList = new ArrayList(); // added for PlayRivals
 	}
@@ -70,7 +69,7 @@ public class PR_Menu_FacebookWorkFlow : PR_Object { // added for PlayRivals
         // Get Gamer information
         if (GUILayout.Button("Get Gamer Info"))
         {
-            PlayRivals.GetGamerInfo(true);
+            AldaRex.GetGamerInfo(true);
         }
 
 		GUILayout.BeginHorizontal();
@@ -157,7 +156,7 @@ public class PR_Menu_FacebookWorkFlow : PR_Object { // added for PlayRivals
 
         if (GUILayout.Button("Logout"))
         {
-            PlayRivals.LogoutFacebook();
+            AldaRex.LogoutFacebook();
         }
 
 
@@ -194,7 +193,7 @@ public class PR_Menu_FacebookWorkFlow : PR_Object { // added for PlayRivals
 		}
 
         if (GUILayout.Button("Test Brag"))
-            PlayRivals.BragMessage("me", "Test", "Title Test", "Message description test", "http://playrivals.com", pictureURL, "Hello Message", null);
+            AldaRex.BragMessage("me", "Test", "Title Test", "Message description test", "http://playrivals.com", pictureURL, "Hello Message", null);
 
         if (GUILayout.Button("Share screenshot"))
             PR_Utility.instance.ShareScreenshotOnWall("me", "This is a screenshot test", null);

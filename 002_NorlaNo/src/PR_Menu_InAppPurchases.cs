@@ -17,13 +17,13 @@ public class PR_Menu_InAppPurchases : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        PlayRivals.StartInAppBilling();
+        AldaRex.StartInAppBilling();
 	}
 
     void OnDestroy()
     {
         // Loading another scene destroys this object, so billing stops when leaving the menu.
-        PlayRivals.StopInAppBilling();
+        AldaRex.StopInAppBilling();
     }
 	
 	
@@ -33,29 +33,29 @@ public class PR_Menu_InAppPurchases : MonoBehaviour {
 
         if (GUILayout.Button("Buy Small Pack", GUILayout.Height(btnHeight)))
         {
-            PlayRivals.PurchaseItem(productsIDs[0]);
+            AldaRex.PurchaseItem(productsIDs[0]);
         }
 
         if (GUILayout.Button("Buy Medium Pack", GUILayout.Height(btnHeight)))
         {
-            PlayRivals.PurchaseItem(productsIDs[1]);
+            AldaRex.PurchaseItem(productsIDs[1]);
         }
 
         if (GUILayout.Button("Buy Large Pack", GUILayout.Height(btnHeight)))
         {
-            PlayRivals.PurchaseItem(productsIDs[2]);
+            AldaRex.PurchaseItem(productsIDs[2]);
         }
 
         GUILayout.Space(20);
 
         if (GUILayout.Button("Android purchased test", GUILayout.Height(btnHeight)))
         {
-            PlayRivals.PurchaseItem(productsIDs[3]);
+            AldaRex.PurchaseItem(productsIDs[3]);
         }
 
         if (GUILayout.Button("Android Item unavailable test", GUILayout.Height(btnHeight)))
         {
-            PlayRivals.PurchaseItem(productsIDs[4]);
+            AldaRex.PurchaseItem(productsIDs[4]);
         }
 
        
@@ -64,12 +64,12 @@ public class PR_Menu_InAppPurchases : MonoBehaviour {
 
         if (GUILayout.Button("Request Products", GUILayout.Height(btnHeight)))
         {
-            PlayRivals.RequestProducts();
+            AldaRex.RequestProducts();
         }
 
         if (GUILayout.Button("Restore Transactions", GUILayout.Height(btnHeight)))
         {
-            PlayRivals.RestoreTransaction();
+            AldaRex.RestoreTransaction();
         }
 
         GUILayout.Space(50);

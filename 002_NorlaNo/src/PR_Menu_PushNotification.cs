@@ -25,17 +25,17 @@ public class PR_Menu_PushNotification : PR_Object {
         if (GUILayout.Button("Register Device", GUILayout.Height(40)))
         {
             // Registration uses the Android GCM sender ID from PR_Config.
-            PlayRivals_Push.RegisterDevice(PR_Config.AndroidGCMID);
+            AldaRex_Push.RegisterDevice(PR_Config.AndroidGCMID);
         }
 
         if (GUILayout.Button("UnRegister Device", GUILayout.Height(40)))
         {
-            PlayRivals_Push.UnRegisterDevice();
+            AldaRex_Push.UnRegisterDevice();
         }
         
         if (GUILayout.Button("Get Gamer Info", GUILayout.Height(btnHeight)))
         {
-            PlayRivals.GetGamerInfo(true);
+            AldaRex.GetGamerInfo(true);
         }
 
         GUILayout.Space(30);
@@ -49,7 +49,7 @@ public class PR_Menu_PushNotification : PR_Object {
 
         if (GUILayout.Button("Send Push Notification", GUILayout.Height(40)))
         {  
-            PlayRivals.SendPushNotification(recipientID, pushMessage, null);
+            AldaRex.SendPushNotification(recipientID, pushMessage, null);
         }
 
         GUILayout.Space(30);

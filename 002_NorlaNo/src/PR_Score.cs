@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System;
 using NorlaNo;
-using SimpleJSON;
 
 
 /* Sorting helper */

@@ -55,16 +55,16 @@ public class PR_StoreKitManager : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		AldaRexWP8.OnIAPPurchaseFailed += OnIAPPurchaseFailed;
+		CyteTro.OnIAPPurchaseFailed += OnIAPPurchaseFailed;
 		
-		AldaRexWP8.OnIAPPurchaseSucceeded += OnIAPPurchaseSucceeded;
+		CyteTro.OnIAPPurchaseSucceeded += OnIAPPurchaseSucceeded;
 	}
 	
 	void OnDisable()
 	{
-		AldaRexWP8.OnIAPPurchaseFailed -= OnIAPPurchaseFailed;
+		CyteTro.OnIAPPurchaseFailed -= OnIAPPurchaseFailed;
 		
-		AldaRexWP8.OnIAPPurchaseSucceeded -= OnIAPPurchaseSucceeded;
+		CyteTro.OnIAPPurchaseSucceeded -= OnIAPPurchaseSucceeded;
 	}
 	
 	private void OnIAPPurchaseSucceeded(string productID)

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Utils;
-using AldaRex.Vo;
-using AldaRex;
 
 /// <summary>
 /// Steers the jet from device tilt, brakes on a multi-touch, dodges on a single-finger hold, and

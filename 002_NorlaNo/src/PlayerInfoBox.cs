@@ -104,7 +104,7 @@ public class PlayerInfoBox : PR_Object {
 	{
 		Debug.Log("Gamer Profile successfully loaded and saving them into prefs");
 		
-		PlayRivals.SaveGamerInfo(true);
+		AldaRex.SaveGamerInfo(true);
 		
 		profilePicture.renderer.material.mainTexture = PR_Facebook.profilePicture;
 

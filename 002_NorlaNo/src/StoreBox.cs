@@ -53,21 +53,21 @@ public class StoreBox : HUDBox {
 		// pack was bought.
 		GlobalVariables.lastPurchaseType = PurchaseType.CoinsSmallPack;
 		BusyIndicatorBox.instance.Show();
-		PlayRivals.PurchaseItem(productsIDs[0]);
+		AldaRex.PurchaseItem(productsIDs[0]);
 	}
 	
 	void OnMediumCoinsPack()
 	{
 		GlobalVariables.lastPurchaseType = PurchaseType.CoinsMediumPack;
 		BusyIndicatorBox.instance.Show();
-		PlayRivals.PurchaseItem(productsIDs[1]);
+		AldaRex.PurchaseItem(productsIDs[1]);
 	}
 	
 	void OnLargeCoinsPack()
 	{
 		GlobalVariables.lastPurchaseType = PurchaseType.CoinsLargePack;
 		BusyIndicatorBox.instance.Show();
-		PlayRivals.PurchaseItem(productsIDs[2]);
+		AldaRex.PurchaseItem(productsIDs[2]);
 	}
 
 	void OnEnable()

@@ -9,7 +9,7 @@ public class StoreKitManager : MonoBehaviour
 	
     void OnEnable() 
     {
-		NorlaNo.PlayRivals.StartInAppBilling();
+		NorlaNo.AldaRex.StartInAppBilling();
 		
         PR_StoreKitManager.responseSuccessfulEvent += responseSuccessfulEvent;
         PR_StoreKitManager.responseErrorEvent += responseErrorEvent;
@@ -25,7 +25,7 @@ public class StoreKitManager : MonoBehaviour
         PR_StoreKitManager.transactionErrorEvent -= transactionErrorEvent;
         PR_StoreKitManager.restoreTransactionEvent -= restoreTransactionEvent;
 		
-		NorlaNo.PlayRivals.StopInAppBilling();
+		NorlaNo.AldaRex.StopInAppBilling();
     }
     
     void responseSuccessfulEvent(string message)
@@ -34,7 +34,7 @@ public class StoreKitManager : MonoBehaviour
 		
 		Debug.Log("StoreKit Purchase success event : " + GlobalVariables.lastPurchaseType);
 
-		if(GlobalVariables.lastPurchaseType == PurchaseType.CoinsSinglePack)
+		if(GlobalVariables.lastPurchaseType == PurchaseType.CoinsSmallPack)
 		{
 			PlayerProfile.Coins += 3000;
 			PlayerProfile.CoinsCollected += 3000;

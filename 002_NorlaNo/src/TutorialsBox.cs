@@ -10,7 +10,7 @@ public class TutorialsBox : HUDBox {
 		return go;		
 	}
 	// Use this for initialization
-	protected virtual void Initialise () {
+	protected override void Initialise () {
 		GlobalVariables.bGamePaused = true;
 		// A timeScale of 0 stops scaled time, so OnClose must restore it to 1.
 		Time.timeScale = 0;
