@@ -100,6 +100,8 @@ public class MenuResources : MonoBehaviour
         StoreBox = LoadObject(path, "StoreBox");
         InGameTutorialBox = LoadObject(path, "InGameTutorialBox");
         TutorialsBox = LoadObject(path, "TutorialsBox");
+        DailyRewardsBox = LoadObject(path, "DailyRewardsBox");
+        DailyRewardItem = LoadObject(path, "DailyRewardItem");
 	}
 	
 	void LoadIcons()

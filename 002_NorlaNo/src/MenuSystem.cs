@@ -74,6 +74,9 @@ public class MenuSystem : MonoBehaviour {
 
 		CreateMenu(currentMenu);
 
+		// The daily rewards box opens over the menu on the days the profile is due a reward.
+		DailyRewardsBox.CheckRewards();
+
 		FadeManager.instance.FadeTo(EFadeType.FadeToNormal,1f);
 
 		

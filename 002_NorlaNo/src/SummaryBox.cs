@@ -115,8 +115,8 @@ public class SummaryBox : MonoBehaviour {
 				btnContinue.Deactivate();
 			}
 		
-		// Continue is disabled past the last level: 13 for most environments, 7 for Desert.
-		if (GlobalVariables.curLevel >= 13){
+		// Continue is disabled past the last level: 12 for most environments, 7 for Desert.
+		if (GlobalVariables.curLevel >= 12){
 			btnContinue.Deactivate();
 		}
 		if (GlobalVariables.environmentType == EnvironmentType.Desert && GlobalVariables.curLevel >= 7){

@@ -70,8 +70,7 @@ public class UIManager : MonoBehaviour {
 		// Both positions are given in screen space and converted to world space before use.
 		world_epos = Utility.ScreenToWorldPoint(endPos);
 		
-		// Without a transition, the end position is passed on. With one, the overload that takes
-		// only the start position is used.
+		// Both branches slide from the start position to the end position.
 		if (type == TransitionType.none)
 		{
 			//instantiate the base object
@@ -89,7 +88,7 @@ public class UIManager : MonoBehaviour {
 			
 			//add the ui component, and initialize it
 			QuadBase ui_comp = ui_base.AddComponent<QuadBase>();
-			ui_comp.Initialise(null, type, world_spos, string.Empty, easeType, transitionTime,delay);
+			ui_comp.Initialise(null, type, world_spos, world_epos, string.Empty, easeType, transitionTime,delay);
 			return ui_comp;
 		}
 	}
@@ -116,8 +115,6 @@ public class UIManager : MonoBehaviour {
 		
 		//start pos and end pos in screen space
 		world_spos = Utility.ScreenToWorldPoint(startPos);
-		// For any transition type other than none, the start position is passed as both start and
-		// end.
 		world_epos = Utility.ScreenToWorldPoint(endPos);
 		
 		
@@ -137,7 +134,7 @@ public class UIManager : MonoBehaviour {
 		if (type == TransitionType.none)
 			btn_comp.Initialise(receiver, type,world_spos, world_epos, text, easeType, transitionTime,delay);
 		else
-			btn_comp.Initialise(receiver, type,world_spos, world_spos, text, easeType, transitionTime,delay);
+			btn_comp.Initialise(receiver, type,world_spos, world_epos, text, easeType, transitionTime,delay);
 		
 		
 		//set listener to the receiver

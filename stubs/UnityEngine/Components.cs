@@ -101,7 +101,8 @@ namespace UnityEngine
     public class CapsuleCollider : Collider { }
 
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-    /// <summary>No physics step: forces are added to velocity at once and nothing moves by itself.</summary>
+    /// <summary>No collisions: the engine moves the body by its velocity each frame, with drag and
+    /// gravity; forces change the velocity at once.</summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity;
@@ -116,9 +117,16 @@ namespace UnityEngine
             {
                 case ForceMode.VelocityChange: return f;
                 case ForceMode.Impulse: return f / mass;
-                case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
-                default: return f * Time.fixedDeltaTime / mass;
+                case ForceMode.Acceleration: return f * Time.deltaTime;
+                default: return f * Time.deltaTime / mass;
             }
+        }
+        internal void Integrate(float dt)
+        {
+            if (isKinematic) return;
+            if (useGravity) velocity += Physics.gravity * dt;
+            velocity /= 1f + drag * dt;
+            transform.position += velocity * dt;
         }
     }
 
