@@ -147,10 +147,13 @@ public static class Program
                 + (Icon(go) == null ? string.Empty : " " + Icon(go)) + (usable ? string.Empty : " (off)");
         }
         else if (text && go.transform.parent && go.transform.parent.GetComponent<QuadBase>() && go.name == "Label") line = null;
-        else if (text) line = go.name + ": \"" + text.text.Replace("\n", " / ") + "\"" + (shown ? string.Empty : " (hidden)")
+        else if (text && !shown) line = null;
+        else if (text) line = go.name + ": \"" + text.text.Replace("\n", " / ") + "\""
             + (text.color.a < 1f ? string.Format(" (alpha {0:0.##})", text.color.a) : string.Empty);
         else if (go.name.EndsWith("Bar")) line = go.name + string.Format(" {0:0.##}", go.transform.localScale.x);
+        else if (go.audio) line = go.name + string.Format(" volume {0:0.##}", go.audio.volume);
         else if (go.rigidbody) line = go.name + string.Format(" speed {0:0.#}, pitch {1:0}", go.rigidbody.velocity.magnitude, go.transform.eulerAngles.x);
+        else if (depth > 0 && go.GetComponents<MonoBehaviour>().Any(m => m.GetType().Assembly == typeof(MenuSystem).Assembly && !(m is QuadBase))) line = go.name;
         else if (depth == 0 && (go.renderer || go.GetComponentsInChildren<tk2dTextMesh>().Length > 0)) line = go.name;
         if (line != null)
         {

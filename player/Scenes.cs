@@ -192,7 +192,13 @@ public static class Scenes
                 }
                 break;
             case "TutorialsBox":
-                Fill(Obj("TutorialScreens", go.transform, typeof(TutorialScreens)));
+                TutorialScreens screens = Obj("TutorialScreens", go.transform, typeof(TutorialScreens)).GetComponent<TutorialScreens>();
+                Fill(screens);
+                for (int i = 0; i < 3; i++)
+                    Page(Obj("Page" + (i + 1), screens.Screens, typeof(MeshRenderer)), i).transform.localPosition = new Vector3(1024 * i, 0, 0);
+                break;
+            case "InGameTutorialBox":
+                for (int i = 0; i < 3; i++) Page(((InGameTutorialBox)box).Tutorials[i], i);
                 break;
             case "MoreGamesBox":
                 ((MoreGamesBox)box).SpawnPoint.gameObject.AddComponent<VerticalScroller>();
@@ -206,6 +212,13 @@ public static class Scenes
                 a.Icon_Cross.AddComponent<QuadBase>();
                 break;
         }
+    }
+
+    /// <summary>A tutorial page: its picture is blank, its caption names the tutorial.</summary>
+    static GameObject Page(GameObject page, int type)
+    {
+        page.AddComponent<tk2dTextMesh>().text = ((TutorialType)type).ToString();
+        return page;
     }
 
     // ---- building blocks ----
@@ -261,6 +274,8 @@ public static class Scenes
                     if (!arrays.TryGetValue(f.Name, out n)) n = 3;
                     Array arr = Array.CreateInstance(f.FieldType.GetElementType(), n);
                     for (int i = 0; i < n; i++) arr.SetValue(Part(f.Name + (i + 1), c.transform, f.FieldType.GetElementType()), i);
+                    if (f.Name == "StarsFull" || f.Name == "objStars")
+                        foreach (object star in arr) (star as GameObject ?? ((Component)star).gameObject).AddComponent<tk2dTextMesh>().text = "*";
                     f.SetValue(c, arr);
                 }
                 else

@@ -10,7 +10,7 @@ public sealed class Harness : IDisposable
 {
     readonly WebApplication server;
 
-    public Harness(string scene, bool withServer = false, bool freshProfile = true)
+    public Harness(string scene, bool withServer = false, bool freshProfile = true, Action before = null)
     {
         if (freshProfile)
             PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "jetstunt3d-tests", Path.GetRandomFileName(), "prefs.json");
@@ -22,6 +22,7 @@ public sealed class Harness : IDisposable
             server = Stubs.StubServer.Start(0);
             WWW.Host = new Uri(server.Urls.First()).Authority;
         }
+        if (before != null) before();
         Output = Capture(() => Program.Start(scene));
     }
 

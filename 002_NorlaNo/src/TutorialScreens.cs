@@ -34,7 +34,8 @@ public class TutorialScreens : MonoBehaviour {
 	void Update () {
 		// Pages are 1024 units apart, so page 2 targets startPoint minus 2048 on x.
 		tarPos = startPoint.position - new Vector3(1024 * curIndex,0,0);
-		// Lerp with 10 × deltaTime eases toward the target each frame and never quite reaches it.
-		Screens.position = Vector3.Lerp (Screens.position, tarPos, 10 * Time.deltaTime);
+		// Lerp with 10 × unscaled deltaTime eases toward the target each frame and never quite
+		// reaches it; unscaled, as the tutorials box pauses the game while it is open.
+		Screens.position = Vector3.Lerp (Screens.position, tarPos, 10 * Time.unscaledDeltaTime);
 	}
 }
