@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Reflection;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 
@@ -9,6 +12,16 @@ using UnityEngine;
 public sealed class Harness : IDisposable
 {
     readonly WebApplication server;
+    static readonly Dictionary<FieldInfo, object> statics = new Dictionary<FieldInfo, object>();
+
+    /// <summary>Notes the game's static fields as they start, before any test runs.</summary>
+    [ModuleInitializer]
+    internal static void NoteStatics()
+    {
+        foreach (Type t in typeof(MenuSystem).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters && !t.Name.StartsWith("<")))
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+                statics[f] = f.GetValue(null);
+    }
 
     public Harness(string scene, bool withServer = false, bool freshProfile = true, Action before = null)
     {
@@ -22,6 +35,8 @@ public sealed class Harness : IDisposable
             server = Stubs.StubServer.Start(0);
             WWW.Host = new Uri(server.Urls.First()).Authority;
         }
+        // As in a new process: the game's statics start from their initial values.
+        foreach (KeyValuePair<FieldInfo, object> f in statics) f.Key.SetValue(null, f.Value);
         if (before != null) before();
         Output = Capture(() => Program.Start(scene));
     }
