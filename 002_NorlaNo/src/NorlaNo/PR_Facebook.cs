@@ -286,7 +286,6 @@ namespace NorlaNo
 				CheckForProfileComplete();
 				LoadPRGamerInfo();
 				LoadInstalledFriends();
-				DownloadProfilePicture();
 				
 			}
 			else
@@ -410,8 +409,7 @@ namespace NorlaNo
 				PR_FBFriend player = new PR_FBFriend(PR_Facebook.fbProfile.id, PR_Facebook.fbProfile.name, PR_Facebook.fbProfile.picture);
 				fbInstalledFriendsList.Add(player);
 				
-				// The picture is also requested from CallbackFBUserInfo, so it can download twice
-				// and count two completions.
+				// The picture is requested here only, once per full or partial load.
 				DownloadProfilePicture();
 				
 				CheckForProfileComplete();
