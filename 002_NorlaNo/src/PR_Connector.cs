@@ -110,11 +110,12 @@ public class PR_Connector : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Relative path on the PR server; a GET carries its data and a timestamp in the query.
+	/// Relative path on the PR server (an absolute URL is kept); a GET carries its data and a
+	/// timestamp in the query.
 	/// </summary>
 	private string BuildURL(PR_HttpType type, string baseUrl, Hashtable data)
 	{
-		string url = PR_Config.Scheme + PR_Config.Host + ":" + PR_Config.Port + "/" + baseUrl;
+		string url = baseUrl.Contains("://") ? baseUrl : PR_Config.Scheme + PR_Config.Host + ":" + PR_Config.Port + "/" + baseUrl;
 
 		if(type == PR_HttpType.GET)
 		{
