@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 
@@ -16,6 +18,7 @@ public sealed class Harness : IDisposable
             PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "jetstunt3d-tests", Path.GetRandomFileName(), "prefs.json");
         else
             PlayerPrefs.Reload();
+        NewProcess();
         WWW.Host = null;
         if (withServer)
         {
@@ -26,6 +29,36 @@ public sealed class Harness : IDisposable
     }
 
     public string Output { get; private set; }
+
+    /// <summary>A second start of the player on the same profile file and server; returns what it printed.</summary>
+    public string Restart(string scene)
+    {
+        Quit();
+        NewProcess();
+        PlayerPrefs.Reload();
+        string text = Capture(() => Program.Start(scene));
+        Output += text;
+        return text;
+    }
+
+    /// <summary>The game's static fields as at the first start in this process.</summary>
+    static readonly Dictionary<FieldInfo, object> firstStart = typeof(GlobalVariables).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
+    /// <summary>A new player process: the game's static fields are set back as they were at first.</summary>
+    static void NewProcess()
+    {
+        foreach (KeyValuePair<FieldInfo, object> f in firstStart) f.Key.SetValue(null, f.Value);
+    }
+
+    /// <summary>Ends the scene as the player does on exit (OnDisable, OnDestroy), so no handler of
+    /// it stays on a static event into the next start.</summary>
+    static void Quit()
+    {
+        foreach (GameObject g in Engine.Objects.Where(g => g.transform.parent == null).ToList()) UnityEngine.Object.DestroyImmediate(g);
+    }
 
     /// <summary>Runs commands as typed; returns everything printed meanwhile.</summary>
     public string Run(params string[] commands)
@@ -47,6 +80,7 @@ public sealed class Harness : IDisposable
 
     public void Dispose()
     {
+        Quit();
         Engine.Reset();
         WWW.Host = null;
         if (server != null) server.StopAsync().Wait();
