@@ -43,6 +43,16 @@ public sealed class Harness : IDisposable
 
     public string Output { get; private set; }
 
+    /// <summary>A second start of the player on the same profile file and server; returns what it printed.</summary>
+    public string Restart(string scene)
+    {
+        foreach (KeyValuePair<FieldInfo, object> f in statics) f.Key.SetValue(null, f.Value);
+        PlayerPrefs.Reload();
+        string text = Capture(() => Program.Start(scene));
+        Output += text;
+        return text;
+    }
+
     /// <summary>Runs commands as typed; returns everything printed meanwhile.</summary>
     public string Run(params string[] commands)
     {
