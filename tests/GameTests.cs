@@ -44,6 +44,19 @@ public class GameTests
     }
 
     [Fact]
+    public void WarningShowsNearTheBackLimit()
+    {
+        using (Harness h = Level(EnvironmentType.Field, 1))
+        {
+            h.Run("wait 3");
+            Assert.Contains("Txt_Warning: \"Warning! / Pull Down\" (alpha 0)", h.Run("show"));
+            h.Run("wait 12");
+            Assert.True(Jet.transform.position.x > -540 && Jet.transform.position.x < -460);
+            Assert.Matches("Txt_Warning: \"Warning! / Turn Back\" \\(alpha 0\\.[1-9]", h.Run("show"));
+        }
+    }
+
+    [Fact]
     public void RingsCoinsAndHitsEndTheLevelWithTheSummary()
     {
         using (Harness h = Level(EnvironmentType.Field, 3))
