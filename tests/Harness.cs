@@ -73,7 +73,6 @@ public sealed class Harness : IDisposable
 
     public void Dispose()
     {
-        foreach (GameObject g in Engine.Objects) UnityEngine.Object.DestroyImmediate(g); // OnDisable/OnDestroy, as on quit: no stale static handlers
         Engine.Reset();
         WWW.Host = null;
         if (server != null) server.StopAsync().Wait();

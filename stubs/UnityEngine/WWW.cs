@@ -35,7 +35,7 @@ namespace UnityEngine
             HttpRequestMessage request;
             try { request = Request(url, postData, headers); }
             catch (Exception e) { error_ = e.Message; task = Task.CompletedTask; return; }
-            task = Task.Run(() => Send(request));
+            task = Send(request);
         }
 
         static HttpRequestMessage Request(string url, byte[] postData, IDictionary headers)
@@ -58,17 +58,13 @@ namespace UnityEngine
             return request;
         }
 
-        void Send(HttpRequestMessage request)
+        async Task Send(HttpRequestMessage request)
         {
             try
             {
-                using (HttpResponseMessage response = client.Send(request))
+                using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
                 {
-                    using (MemoryStream ms = new MemoryStream())
-                    {
-                        response.Content.ReadAsStream().CopyTo(ms);
-                        bytes_ = ms.ToArray();
-                    }
+                    bytes_ = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     text_ = Encoding.UTF8.GetString(bytes_);
                     foreach (var h in response.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
                     foreach (var h in response.Content.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
