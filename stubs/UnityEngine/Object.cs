@@ -144,7 +144,7 @@ namespace UnityEngine
             bool received = false;
             if (activeInHierarchy)
                 foreach (Component c in components.ToArray())
-                    if (c is MonoBehaviour && !c.destroyed) received |= Engine.Call(c, methodName, value, true);
+                    if (c is MonoBehaviour && !c.destroyed) received |= Engine.Call(c, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
         }
@@ -221,7 +221,7 @@ namespace UnityEngine
             {
                 if (m_Enabled == value) return;
                 m_Enabled = value;
-                if (!isAsset && go.activeInHierarchy && awoken) Engine.Call(this, value ? "OnEnable" : "OnDisable", null, false);
+                if (!isAsset && go.activeInHierarchy && awoken) Engine.Call(this, value ? "OnEnable" : "OnDisable", null);
             }
         }
         internal bool awoken, started;
