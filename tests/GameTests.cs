@@ -83,16 +83,19 @@ public class GameTests
     [Fact]
     public void LosingEveryLifeFailsTheLevel()
     {
-        using (Harness h = Level(EnvironmentType.Forest, 0))
+        using (Harness h = Level(EnvironmentType.Field, 1))
         {
-            PlayerProfile.CurLevelForest = 0;
+            PlayerProfile.CurLevelField = 1;
+            // The jet of the most lives, on a field level that adds one: a ground hit still ends it.
+            PlayerProfile.JetType = System.Enum.GetValues<JetType>().OrderBy(j => ConfigurationManager.instance.GetJetProperties(j).life).Last();
+            Application.LoadLevel("Game");
             h.Run("wait 1", "hit Ground", "wait 2");
             Assert.True(LevelBehaviors.bLevelFinished);
             Assert.False(LevelBehaviors.bLevelWon);
             Assert.Equal(0, LevelBehaviors.levelStars);
             Assert.Contains("Mission Failed!", h.Run("show"));
             Assert.Equal(10, PlayerProfile.Coins);
-            Assert.Equal(0, PlayerProfile.CurLevelForest);
+            Assert.Equal(1, PlayerProfile.CurLevelField);
             Assert.True(PlayerProfile.IsAchievementUnlocked(AchievementType.Newbie));
         }
     }
