@@ -69,14 +69,19 @@ public static class Program
         }
     }
 
-    /// <summary>Presses the tk2d button with that label or object name, or clicks that GUI button.</summary>
+    /// <summary>Presses the tk2d button with that label or object name (the Nth of them, in the
+    /// order show prints them, for "X #N"), or clicks that GUI button.</summary>
     static string Tap(string what)
     {
-        List<tk2dButton> found = Engine.Objects.Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.GetComponents<tk2dButton>())
+        int nth = 0;
+        System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(what, @"^(.+) #([1-9]\d*)$");
+        if (m.Success) { what = m.Groups[1].Value; nth = int.Parse(m.Groups[2].Value); }
+        List<tk2dButton> found = Engine.Objects.Where(g => g.transform.parent == null && g.activeInHierarchy)
+            .SelectMany(g => g.GetComponentsInChildren<tk2dButton>())
             .Where(b => Label(b.gameObject) == what || b.name == what || Icon(b.gameObject) == what
                 || b.transform.parent != null && b.transform.parent.name + "/" + b.name == what)
             .ToList();
+        if (nth > Math.Max(found.Count, 1)) return "No button '" + what + "' #" + nth + "\n";
         if (found.Count == 0)
         {
             if (!GUI.Shown.Any(s => s == "[Button] " + what)) return "No button '" + what + "'\n";
@@ -84,7 +89,7 @@ public static class Program
             Engine.Step();
             return string.Empty;
         }
-        tk2dButton button = found.FirstOrDefault(b => !b.collider || b.collider.enabled) ?? found[0];
+        tk2dButton button = nth > 0 ? found[nth - 1] : found.FirstOrDefault(b => !b.collider || b.collider.enabled) ?? found[0];
         string result = button.Press() ? string.Empty : "Button '" + what + "' can't be pressed now\n";
         Engine.Step();
         return result;

@@ -89,10 +89,10 @@ public class OnlineTests
             Assert.Contains("txtName: \"Cloud Hopper\"", shown);
             Assert.DoesNotContain("Harbor Tycoon", shown);
 
-            h.Run("tap Get", "wait 1");
-            Assert.Equal(new[] { "market://details?id=example.skyracer" }, Application.OpenedURLs);
+            h.Run("tap Get", "wait 1", "tap Get #2", "wait 1");
+            Assert.Equal(new[] { "market://details?id=example.skyracer", "market://details?id=example.cloudhopper" }, Application.OpenedURLs);
             string counts = Ask("http://api.promo-service.example/analytics/counts?campaign_id=YOUR_CAMPAIGN_ID");
-            Assert.Contains("\"showed_count\":1,\"clicked_count\":1", counts);
+            Assert.Contains("\"showed_count\":1,\"clicked_count\":2", counts);
             Assert.Empty(Engine.Errors);
         }
     }
