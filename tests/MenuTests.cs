@@ -57,6 +57,8 @@ public class MenuTests
     {
         using (Harness h = Menu(() => { Fresh(); for (int i = 0; i < 8; i++) PlayerProfile.SetLevelStarsField(i, 3); }))
         {
+            // Taps on the main menu's empty area (ten, a development build's shortcut) open nothing.
+            for (int i = 0; i < 10; i++) h.Run("touch 1 0.1");
             string shown = h.Run("tap Play", "wait 1", "show");
             Assert.Contains("\"24/36\"", shown);
             Assert.Contains("[button] btnForest at", shown);
@@ -148,6 +150,11 @@ public class MenuTests
         {
             h.Run("wait 1.5", "tap btnClaim", "wait 1");
             Assert.Equal(450, PlayerProfile.Coins);
+        }
+        using (Harness h = new Harness("Menu", freshProfile: false, before: () => PlayerProfile.LifeStartTime = DateTime.UtcNow.AddDays(-1).ToString()))
+        {
+            h.Run("wait 1.5", "tap btnClaim", "wait 1");
+            Assert.Equal(750, PlayerProfile.Coins);
         }
     }
 

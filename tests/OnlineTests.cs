@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 using NorlaNo;
 using UnityEngine;
 using Xunit;
@@ -32,6 +34,7 @@ public class OnlineTests
             Assert.Contains("\"Log out\"", shown);
             Assert.Contains("\"id\":\"100001\"", PlayerPrefs.GetString("FacebookProfile"));
             Assert.Contains("\"device_token_android\":\"" + com.TorroFen.GCM.GCMPlugin.DeviceToken + "\"", Ask(Gamer));
+            Assert.DoesNotContain("access_token=" + PR_Config.FBAccessToken, h.Output);
 
             h.Run("tap Log out", "wait 1");
             Assert.Contains("\"Log in\"", h.Run("show"));
@@ -95,6 +98,26 @@ public class OnlineTests
             Assert.Contains("\"showed_count\":1,\"clicked_count\":2", counts);
             Assert.Empty(Engine.Errors);
         }
+    }
+
+    [Fact]
+    public void AnErrorPageInsteadOfTheAppListIsDropped()
+    {
+        WebApplication page = WebApplication.Create();
+        page.Urls.Add("http://127.0.0.1:0");
+        page.MapFallback(() => Results.Content("<html>Service Unavailable</html>", "text/html"));
+        page.StartAsync().Wait();
+        try
+        {
+            using (Harness h = new Harness("Menu"))
+            {
+                WWW.Host = new Uri(page.Urls.First()).Authority;
+                h.Run("wait 2.5", "tap btnClaim", "wait 1", "tap More Games", "wait 2");
+                Assert.Empty(Engine.Errors);
+                Assert.Contains("<html>Service Unavailable</html>", h.Output);
+            }
+        }
+        finally { page.StopAsync().Wait(); }
     }
 
     [Fact]

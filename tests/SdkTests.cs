@@ -89,7 +89,8 @@ public class SdkTests : IDisposable
         // Two of the compared friends' daily scores first, from the API test screen.
         string shown = Open("PR_Menu_APITests", "type 0 2", "tap Create Gamer", "wait 0.1", "type 1 500", "tap Set Daily Score",
             "type 0 10", "tap Create Gamer", "wait 0.1", "type 1 700", "tap Set Daily Score", "wait 0.1", "key Escape", "wait 0.1",
-            "tap Facebook WorkFlow", "wait 1", "type 0 9999", "tap Set daily score", "tap Set weekly score", "tap Set All Time score", "wait 0.2",
+            "tap Facebook WorkFlow", "tap Set daily score", "wait 1", "type 0 x", "tap Set daily score",
+            "type 0 9999", "tap Set daily score", "tap Set weekly score", "tap Set All Time score", "wait 0.2",
             "tap Get Global Rank", "tap Get Facebook Weekly Rank", "tap Get Installed Friends list", "tap Test Brag", "tap Share screenshot", "wait 0.5",
             "tap Compare daily score", "wait 0.2", "show");
         Assert.Contains("[Label] Name : Alice Pilot", shown);

@@ -139,7 +139,7 @@ public class AchievementItem : MonoBehaviour
 				break;
 
 			case AchievementType.DesertExpert:
-				txtProgress.text = GetThreeStarLevels(EnvironmentType.Desert).ToString () + "/12";
+				txtProgress.text = GetThreeStarLevels(EnvironmentType.Desert).ToString () + "/7";
 				break;
 
 			case AchievementType.Jay: 	

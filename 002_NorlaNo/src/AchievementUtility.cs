@@ -54,7 +54,10 @@ public class AchievementUtility : MonoBehaviour
 
 		TweenUtility.MoveObjectTo(gameObject, new Vector3(0.5f, 0.10f, -90), LeanTweenType.easeOutQuart, GlobalVariables.transitionTime);
 
-		// The banner stays up for 3 seconds, then HideAchievement runs.
+		// The banner stays up for 3 seconds, then HideAchievement runs; a hide still pending from
+		// an earlier unlock is dropped so it cannot take this banner down early.
+		CancelInvoke ("HideAchievement");
+		CancelInvoke ("RepositionAchievement");
 		Invoke ("HideAchievement", 3);
     }
 

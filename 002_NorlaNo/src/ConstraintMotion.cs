@@ -12,14 +12,14 @@ public class ConstraintMotion : MonoBehaviour
 	void FixedUpdate ()
 	{
 	    Vector3 localSpeed = transform.InverseTransformDirection(rigidbody.velocity);
-	    if (!xMotion)
+	    if (xMotion)
 	        localSpeed.x = 0;
-	    if (!yMotion)
+	    if (yMotion)
 	        localSpeed.y = 0;
-	    if (!zMotion)
+	    if (zMotion)
 	        localSpeed.z = 0;
 		
-		// Account out the local axis motion
+		// Account out the motion along the disallowed local axes
 	    rigidbody.AddRelativeForce(-localSpeed, ForceMode.VelocityChange);
 	}
 }

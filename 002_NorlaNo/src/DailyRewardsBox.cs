@@ -45,9 +45,9 @@ public class DailyRewardsBox : MonoBehaviour
 		if(PlayerProfile.CurDay == 0)
 		   PlayerProfile.LifeStartTime = DateTime.UtcNow.ToString();
 		
-		// Example: with CurDay 3, the popup appears once 3 or more whole days have passed since
-		// LifeStartTime.
-		if(span.Days >= PlayerProfile.CurDay)
+		// LifeStartTime is reset by each claim, so after the first day the popup appears once a
+		// whole day has passed since the last claim.
+		if(span.Days >= Mathf.Min(PlayerProfile.CurDay, 1))
 		   Create();
 	}
 

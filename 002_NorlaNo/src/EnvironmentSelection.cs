@@ -43,8 +43,8 @@ public class EnvironmentSelection : MonoBehaviour
 				   }
 				   break;
 			}
-			// The display total is fixed at 39 stars whatever the area.
-			txtStars.text = numStarsAchieved.ToString() + "/39";
+			// The display total is fixed at 36 stars whatever the area, as on the selection box.
+			txtStars.text = numStarsAchieved.ToString() + "/36";
 		}
 		else
 		{

@@ -98,8 +98,6 @@ public class InGameMainMenu : InGameMenu
 
 		Time.timeScale = 1.0f;
 
-		InGameGUIManager.instance.bActive = true;
-
 		SoundManager.instance.PlayBackgroundMusic();
 	}
 	
@@ -148,6 +146,9 @@ public class InGameMainMenu : InGameMenu
 				ChangeToNextMenu(nextMenu);
 				Time.timeScale = 1.0f;
 				GlobalVariables.bGamePaused = false;
+				// Pause opens again only once this menu has gone, so the Escape that resumed
+				// cannot reopen it in the same frame.
+				InGameGUIManager.instance.bActive = true;
 			}
 		}
 	}

@@ -57,9 +57,14 @@ public class Localisation : MonoBehaviour
 	public void SetupLanguages()
 	{
 		stringIDMap.Clear();
-		// Only the achievements table is loaded into the map; the other assigned tables are not
-		// read here.
 		SetupLanguage(LanguageConfig_Achievements);
+		SetupLanguage(LanguageConfig_Facebook);
+		SetupLanguage(LanguageConfig_ItemsInfo);
+		SetupLanguage(LanguageConfig_MiscA);
+		SetupLanguage(LanguageConfig_MiscB);
+		SetupLanguage(LanguageConfig_Objectives);
+		SetupLanguage(LanguageConfig_Store);
+		SetupLanguage(LanguageConfig_Tips);
 	}
 
 	private void SetupLanguage(TextAsset type)

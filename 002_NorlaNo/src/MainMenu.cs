@@ -460,7 +460,8 @@ public class MainMenu : Menu {
 	}
 	
 	/// <summary>
-	/// Taps on empty parts of the main menu are counted; the tenth tap resets the count.
+	/// Taps on empty parts of the main menu are counted; in a development build the tenth tap resets
+	/// the count and opens every level, so a release build keeps the player's progress.
 	/// </summary>
 	void onClicked(TouchInfo touchInfo)
 	{
@@ -468,7 +469,7 @@ public class MainMenu : Menu {
 		{
 			tapCountLevel++;
 			
-			if(tapCountLevel>=10)
+			if(tapCountLevel>=10 && Debug.isDebugBuild)
 			{
 				tapCountLevel = 0;
 				

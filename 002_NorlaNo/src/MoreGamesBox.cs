@@ -79,7 +79,7 @@ public class MoreGamesBox : MonoBehaviour {
 		{		
 			// Anything that does not decode to a JSON array, such as an error object, is logged
 			// and dropped, leaving the loading text on screen.
-			if(MiniJSON.jsonDecode(www.text).GetType() != typeof(ArrayList))
+			if(!(MiniJSON.jsonDecode(www.text) is ArrayList))
 			{
 				Debug.Log(www.text);
 				return 0;

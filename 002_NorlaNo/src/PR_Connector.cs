@@ -76,7 +76,8 @@ public class PR_Connector : MonoBehaviour {
 
 	private IEnumerator HttpASyncCall(PR_HttpType type, string url, Hashtable data, System.Func<WWW, int> callbackFunction)
 	{
-		Debug.Log(type + " : " + url);
+		// The access token is kept out of the log.
+		Debug.Log(type + " : " + System.Text.RegularExpressions.Regex.Replace(url, "access_token=[^&]*", "access_token=..."));
 
 		if(type == PR_HttpType.GET)
 			return Request(new WWW(url), callbackFunction);

@@ -44,7 +44,7 @@ public class PR_FacebookAndroidPlugin : MonoBehaviour
 		// Raw JNI is used so the C# string array is passed as one Java String[] argument rather
 		// than being spread as separate arguments.
 		IntPtr ssPermissions = AndroidJNI.GetMethodID( _facebookPlugin.GetRawClass(), "showLoginDialog", "([Ljava/lang/String;)V");
-		AndroidJNI.CallObjectMethod( _facebookPlugin.GetRawObject(), ssPermissions, AndroidJNIHelper.CreateJNIArgArray( new object[] {permissions} ) );
+		AndroidJNI.CallVoidMethod( _facebookPlugin.GetRawObject(), ssPermissions, AndroidJNIHelper.CreateJNIArgArray( new object[] {permissions} ) );
 	}
 
 	/// <summary>
@@ -76,7 +76,7 @@ public class PR_FacebookAndroidPlugin : MonoBehaviour
 					// non-string Hashtable entries depend on that conversion.
 					bundleParams[0] = new AndroidJavaObject("java.lang.String", param.Key);
 					bundleParams[1] = new AndroidJavaObject("java.lang.String", param.Value);
-					AndroidJNI.CallObjectMethod(bundle.GetRawObject(), putString, AndroidJNIHelper.CreateJNIArgArray(bundleParams));
+					AndroidJNI.CallVoidMethod(bundle.GetRawObject(), putString, AndroidJNIHelper.CreateJNIArgArray(bundleParams));
 				}
 			}				
 
@@ -259,9 +259,10 @@ public class PR_FacebookAndroidPlugin : MonoBehaviour
 			return ;
 
 		Dictionary<string, string> parameters;
-		// friendID and description are accepted but not placed in the dialog parameters.
 		parameters = new Dictionary<string, string>()
 		{
+			{"to", friendID },
+			{"description", description },
 			{"link", link },
 			{"name", name },
 			{"picture", picture_link},

@@ -79,6 +79,11 @@ public class PR_LiveTileHelper : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Downloads still running on the shared host; the last one to finish destroys it.
+	/// </summary>
+	static int downloadsInFlight = 0 ;
+
+	/// <summary>
 	/// Coroutines need a MonoBehaviour instance, so one is hosted on an object named
 	/// "ImageDownloader". That object is reused if it already exists.
 	/// </summary>
@@ -100,6 +105,7 @@ public class PR_LiveTileHelper : MonoBehaviour {
 
 		// Keeps the object through scene loads so a download is not cut off.
 		DontDestroyOnLoad ( downloaderObj ) ;
+		downloadsInFlight ++ ;
 		downloader.StartCoroutine ( DownloadImageAndSaveForCycleTileCoroutine ( 
 		    imageURL, fileName, downloaderObj, completeCallback ) ) ;
 	}
@@ -115,7 +121,8 @@ public class PR_LiveTileHelper : MonoBehaviour {
 			CyteTro.WriteAllBytesToIsolatedStorage ( www.bytes, GetTileCachingDirectory ( a_FileName ) ) ;
 		}
 
-		// Waits three more frames before the callback and before destroying the host object.
+		// Waits three more frames before the callback and before destroying the host object,
+		// which stays while another download still runs on it.
 		for ( int i = 0 ; i < 3 ; i ++ )
 		{
 			yield return null ;
@@ -124,7 +131,8 @@ public class PR_LiveTileHelper : MonoBehaviour {
 		if ( completeCallback != null)
 			completeCallback () ;
 
-		GameObject.Destroy ( a_GameObject ) ;
+		if ( -- downloadsInFlight == 0 )
+			GameObject.Destroy ( a_GameObject ) ;
 		yield break ;
 	}
 }

@@ -58,9 +58,9 @@ public class PR_Menu_APITests : MonoBehaviour
 
     void Start()
     {
-        // Slots stay null until "Load Gamers", "Load Gamer" or "Create Gamer" fills them; every
-        // per-gamer button dereferences a slot and throws NullReferenceException when it is still
-        // empty.
+        // Slots stay null until "Create gamers", "Load Gamers", "Load Gamer" or "Create Gamer"
+        // fills them; every per-gamer button dereferences a slot and throws
+        // NullReferenceException when it is still empty.
         myGamers = new PR_Gamer[facebook_ids.Length];
 
         friendList = new ArrayList();
@@ -102,12 +102,12 @@ public class PR_Menu_APITests : MonoBehaviour
         //Create and load all Gamers.
         if (GUILayout.Button("Create gamers", GUILayout.Width(btnWidth)))
         {
-            // Only sends create requests; myGamers is left untouched, so the gamers still have to
-            // be loaded before scores, prefs or objects can be set.
+            // Each created gamer is kept in its slot, so scores, prefs or objects can be set
+            // without loading the gamers first.
             for (int i = 0; i < facebook_ids.Length; i++)
             {
-                PR_Gamer gamer = new PR_Gamer(names[i], string.Format("{0}@gmail.com", names[i]), facebook_ids[i]);
-                gamer.CreateGamer(null);
+                myGamers[i] = new PR_Gamer(names[i], string.Format("{0}@gmail.com", names[i]), facebook_ids[i]);
+                myGamers[i].CreateGamer(null);
             }
         }
         if (GUILayout.Button("Load Gamers", GUILayout.Width(btnWidth)))
@@ -190,7 +190,7 @@ public class PR_Menu_APITests : MonoBehaviour
         {
             // int.Parse throws FormatException on empty or non-numeric text, and an index outside
             // 0..10 throws IndexOutOfRangeException; the same holds for every other gamerIndex,
-            // score, limit and page parse.
+            // limit and page parse.
             int index = int.Parse(gamerIndex);
             // Creating through this panel also stores the gamer in its slot, so no separate load
             // is needed before using it.
@@ -249,12 +249,17 @@ public class PR_Menu_APITests : MonoBehaviour
 
         if (GUILayout.Button("Set Daily Score", GUILayout.Width(btnWidth)))
         {
-            myGamers[int.Parse(gamerIndex)].SetScore(dailyScore, int.Parse(score), null);
+            // Nothing is sent while the score field holds no number.
+            int scoreValue;
+            if (int.TryParse(score, out scoreValue))
+                myGamers[int.Parse(gamerIndex)].SetScore(dailyScore, scoreValue, null);
         }
 
         if (GUILayout.Button("Set Weekly Score", GUILayout.Width(btnWidth)))
         {
-            myGamers[int.Parse(gamerIndex)].SetScore(weeklyScore, int.Parse(score), null);
+            int scoreValue;
+            if (int.TryParse(score, out scoreValue))
+                myGamers[int.Parse(gamerIndex)].SetScore(weeklyScore, scoreValue, null);
         }
         if (GUILayout.Button("Get Gamer Score List", GUILayout.Width(btnWidth)))
         {

@@ -82,7 +82,10 @@ public class PR_Menu_FacebookWorkFlow : PR_Object { // added for PlayRivals
 		if (GUILayout.Button("Set daily score"))
 		{
 			// 'null' is the callback function object -> null means function back (i.e. no function callback)
-			PR_Facebook.prGamer.SetScore(dailyScore, int.Parse(dailyScoreData), null);
+			// Nothing is sent before the gamer has loaded or while the field holds no number.
+			int scoreValue;
+			if (PR_Facebook.prGamer != null && int.TryParse(dailyScoreData, out scoreValue))
+				PR_Facebook.prGamer.SetScore(dailyScore, scoreValue, null);
 		}	
 
 		GUILayout.EndHorizontal();
@@ -95,7 +98,9 @@ public class PR_Menu_FacebookWorkFlow : PR_Object { // added for PlayRivals
 		
 		if (GUILayout.Button("Set weekly score"))
 		{
-			PR_Facebook.prGamer.SetScore(weeklyScore, int.Parse(weeklyScoreData), null);
+			int scoreValue;
+			if (PR_Facebook.prGamer != null && int.TryParse(weeklyScoreData, out scoreValue))
+				PR_Facebook.prGamer.SetScore(weeklyScore, scoreValue, null);
 		}		
 		
 		GUILayout.EndHorizontal();
@@ -107,7 +112,9 @@ public class PR_Menu_FacebookWorkFlow : PR_Object { // added for PlayRivals
 		// Set a score to a all time leaderboard
 		if (GUILayout.Button("Set All Time score"))
 		{
-			PR_Facebook.prGamer.SetScore(allTimeScore, int.Parse(allTimeScoreData), null);
+			int scoreValue;
+			if (PR_Facebook.prGamer != null && int.TryParse(allTimeScoreData, out scoreValue))
+				PR_Facebook.prGamer.SetScore(allTimeScore, scoreValue, null);
 		}	
 
 		GUILayout.EndHorizontal();
@@ -116,15 +123,16 @@ public class PR_Menu_FacebookWorkFlow : PR_Object { // added for PlayRivals
         if (GUILayout.Button("Get Global Rank"))
         {
             // Global rank reads the all-time board. The result arrives later in
-            // CallbackGlobalRank.
-            PR_Facebook.prGamer.GetGlobalRank(allTimeScore, CallbackGlobalRank);
+            // CallbackGlobalRank. It needs the gamer loaded first.
+            if (PR_Facebook.prGamer != null)
+                PR_Facebook.prGamer.GetGlobalRank(allTimeScore, CallbackGlobalRank);
         }
 
         if (GUILayout.Button("Get Facebook Weekly Rank"))
         {
             // The friends rank reads the weekly board, limited to the installed friends' IDs. It
-            // needs the friends list loaded first.
-            if (PR_Facebook.fbInstalledFriendsList != null)
+            // needs the friends list and the gamer loaded first.
+            if (PR_Facebook.fbInstalledFriendsList != null && PR_Facebook.prGamer != null)
                 PR_Facebook.prGamer.GetFacebookRank(weeklyScore, PR_Facebook.GetFriendsIDList(), CallbackFacebookRank);
             else
                 print("Friend list not loaded.. Refresh the gamer profile");

@@ -165,9 +165,11 @@ public class PR_Utility : MonoBehaviour {
 		parameters.Add("access_token", NorlaNo.PR_Config.FBAccessToken);
 		parameters.Add("message", message);
 		string url = string.Format("https://graph.facebook.com/{0}/photos", fbID.ToString(), NorlaNo.PR_Config.FBAccessToken);
-		string fileName = "screenshot" + System.DateTime.UtcNow.Date.ToShortTimeString() + ".jpg";
+		string fileName = "screenshot" + System.DateTime.UtcNow.ToString("yyyyMMddHHmmss") + ".jpg";
 
 		PR_Connector.Instance.UploadFile(url, "source", fileName, "image/jpeg", encoder.GetBytes(), parameters, callbackFunction);
+		// The encoded bytes are sent, so the full-screen texture is released.
+		Destroy(screenTex);
 		
 		print ("Screenshot captured");	
 		

@@ -85,7 +85,8 @@ public class PelteRia_Connector : MonoBehaviour {
 			Debug.Log(www.error);
         
         //WWW response
-		callbackFunction.Invoke(www);
+		if(callbackFunction != null)
+			callbackFunction.Invoke(www);
 	}
 
     /// <summary>
@@ -131,7 +132,7 @@ public class PelteRia_Connector : MonoBehaviour {
 			break;
 		}
 		
-		url.Replace("\r\n", "\n");
+		url = url.Replace("\r\n", "\n");
 		// EscapeUriString leaves '#' as is, so it is encoded by hand to keep it from starting a
 		// fragment.
 		url = System.Uri.EscapeUriString(url).Replace("#", "%23");

@@ -47,7 +47,7 @@ public class PelteRia_Utility : MonoBehaviour {
         {
             // Only a JSON array is accepted. Any other shape is logged and leaves bCached false,
             // so the next CacheApps call retries.
-            if (MiniJSON.jsonDecode(www.text).GetType() != typeof(ArrayList))
+            if (!(MiniJSON.jsonDecode(www.text) is ArrayList))
             {
                 Debug.Log(www.text);
                 return 0;

@@ -227,26 +227,26 @@ public class PlayerProfile : MonoBehaviour {
     	
     
 	//---------- Field Stars Getter/Setter --------------
-	public static int LevelStarsField
+	public static int[] LevelStarsField
 	{
 		get {		
-			return GetIntValue(prefLevelStarsField);
+			return GetLevelStarsArrayField();
 		}
 		
 		set {
-			SetIntValue(prefLevelStarsField, value);
+			SetIntArrayValue(prefLevelStarsField, value);
 		}
 	}
 	
 	//--------- Scores Getter/Setter ---------------
-	public static int LevelScoresField
+	public static int[] LevelScoresField
 	{			
 		get {		
-			return GetIntValue(prefLevelScoresField);
+			return GetLevelScoresArrayField();
 		}
 		
 		set {
-			SetIntValue(prefLevelScoresField, value);
+			SetIntArrayValue(prefLevelScoresField, value);
 		}
 	}
 	
@@ -276,26 +276,26 @@ public class PlayerProfile : MonoBehaviour {
 	}
     
 	//---------- Getter/Setter --------------
-	public static int LevelStarsForest
+	public static int[] LevelStarsForest
 	{
 		get {		
-			return GetIntValue(prefLevelStarsForest);
+			return GetLevelStarsArrayForest();
 		}
 		
 		set {
-			SetIntValue(prefLevelStarsForest, value);
+			SetIntArrayValue(prefLevelStarsForest, value);
 		}
 	}
 	
 	//--------- Getter/Setter ---------------
-	public static int LevelScoresForest
+	public static int[] LevelScoresForest
 	{			
 		get {					
-			return GetIntValue(prefLevelScoresForest);
+			return GetLevelScoresArrayForest();
 		}
 		
 		set {
-			SetIntValue(prefLevelScoresForest, value);
+			SetIntArrayValue(prefLevelScoresForest, value);
 		}
 	}
 	
@@ -326,26 +326,26 @@ public class PlayerProfile : MonoBehaviour {
 
 
 	//---------- Getter/Setter --------------
-	public static int LevelStarsOcean
+	public static int[] LevelStarsOcean
 	{
 		get {		
-			return GetIntValue(prefLevelStarsOcean);
+			return GetLevelStarsArrayOcean();
 		}
 		
 		set {
-			SetIntValue(prefLevelStarsOcean, value);
+			SetIntArrayValue(prefLevelStarsOcean, value);
 		}
 	}
 	
 	//--------- Getter/Setter ---------------
-	public static int LevelScoresOcean
+	public static int[] LevelScoresOcean
 	{			
 		get {		
-			return GetIntValue(prefLevelScoresOcean);
+			return GetLevelScoresArrayOcean();
 		}
 		
 		set {
-			SetIntValue(prefLevelScoresOcean, value);
+			SetIntArrayValue(prefLevelScoresOcean, value);
 		}
 	}
 
@@ -378,26 +378,26 @@ public class PlayerProfile : MonoBehaviour {
     
 	
 	//---------- Getter/Setter --------------
-	public static int LevelStarsDesert
+	public static int[] LevelStarsDesert
 	{
 		get {		
-			return GetIntValue(prefLevelStarsDesert);
+			return GetLevelStarsArrayDesert();
 		}
 		
 		set {
-			SetIntValue(prefLevelStarsDesert, value);
+			SetIntArrayValue(prefLevelStarsDesert, value);
 		}
 	}
 	
 	//--------- Getter/Setter ---------------
-	public static int LevelScoresDesert
+	public static int[] LevelScoresDesert
 	{			
 		get {		
-			return GetIntValue(prefLevelScoresDesert);
+			return GetLevelScoresArrayDesert();
 		}
 		
 		set {
-			SetIntValue(prefLevelScoresDesert, value);
+			SetIntArrayValue(prefLevelScoresDesert, value);
 		}
 	}
 	

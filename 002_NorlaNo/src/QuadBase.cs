@@ -5,8 +5,7 @@ public class QuadBase : MonoBehaviour
 {
 
     /// <summary>
-    /// Stays empty if Text is set before textMesh is assigned, because the setter ignores the value
-    /// then.
+    /// Kept even when no textMesh is assigned, so the getter returns what was last set.
     /// </summary>
     protected string text = string.Empty;
 
@@ -15,11 +14,9 @@ public class QuadBase : MonoBehaviour
         get { return text; }
         set
         {
-            // Without a text mesh the assignment is dropped entirely, and the getter keeps
-            // returning the old text.
+            text = value;
             if (textMesh != null)
             {
-                text = value;
                 textMesh.text = value;
                 textMesh.Commit();
             }
@@ -178,7 +175,6 @@ public class QuadBase : MonoBehaviour
 
     public virtual void Hide()
     {
-        // Guards only the renderer; a child without a renderer would still fail in the loop below.
         if (renderer == null) return;
 
         renderer.enabled = false;
@@ -190,9 +186,11 @@ public class QuadBase : MonoBehaviour
         if (textMesh)
             textMesh.renderer.enabled = false;
 
+        // Children without a renderer, such as an empty spawn point, are skipped.
         foreach (Transform child in transform)
         {
-            child.renderer.enabled = false;
+            if (child.renderer)
+                child.renderer.enabled = false;
         }
     }
 
@@ -206,7 +204,8 @@ public class QuadBase : MonoBehaviour
 
         foreach (Transform child in transform)
         {
-            child.renderer.enabled = true;
+            if (child.renderer)
+                child.renderer.enabled = true;
         }
     }
 
@@ -291,8 +290,7 @@ public class QuadBase : MonoBehaviour
     public void Activate()
     {
         bActivated = true;
-        // Unlike Deactivate, this does not check sprite for null.
-        sprite.color = new Color(1f, 1f, 1f);
+        if (sprite != null) sprite.color = new Color(1f, 1f, 1f);
         if (textMesh) textMesh.color = new Color(1f, 1f, 1f);
         if (collider)
         {

@@ -5,16 +5,17 @@ public class QuadTabButton : QuadButton
     protected bool bActive = false;
 
     /// <summary>
-    /// Changes only the tint and leaves bActive as it is, so a later Toggle can disagree with the
-    /// look.
+    /// Sets bActive with the tint, so a later Toggle flips from what is shown.
     /// </summary>
     public void ToggleOn()
     {
+        bActive = true;
         sprite.color = new Color(1f, 1f, 1f, 1f);
     }
 
     public void ToggleOff()
     {
+        bActive = false;
         sprite.color = new Color(0.3f, 0.3f, 0.3f, 1f);
     }
 

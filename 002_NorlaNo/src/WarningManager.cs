@@ -57,7 +57,8 @@ public class WarningManager : MonoBehaviour
 	
 	public void ChangeText(string text)
 	{
-		WarningText.GetComponent<TextMesh>().text = text;
+		WarningText.GetComponent<tk2dTextMesh>().text = text;
+		WarningText.GetComponent<tk2dTextMesh>().Commit();
 	}
 	
 	// Update is called once per frame

@@ -132,6 +132,8 @@ namespace UnityEngine
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void Break() { }
+        /// <summary>The player runs as a release build.</summary>
+        public static bool isDebugBuild { get { return false; } }
     }
 
     public static class Screen

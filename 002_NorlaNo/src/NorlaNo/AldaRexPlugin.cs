@@ -144,13 +144,12 @@ namespace NorlaNo
 		{
 			
 			PR_PushNotification pushMessage = new PR_PushNotification();
-			pushMessage.SendPushNotification(recipientID,message,null);
+			pushMessage.SendPushNotification(recipientID,message,callbackFunction);
 		}
 		
 		public static void BragMessage(string friendID, string name, string caption, string description, string link, string picture_link, string message, Func<WWW,int> callbackFunction=null)
 		{
-			string linkURL = "www.gameportal.example";
-			PR_FBWallInfo wallInfo = new PR_FBWallInfo(friendID, name, caption,description, linkURL, picture_link,message);
+			PR_FBWallInfo wallInfo = new PR_FBWallInfo(friendID, name, caption,description, link, picture_link,message);
 			wallInfo.PostToWall(callbackFunction);
 		}
 		

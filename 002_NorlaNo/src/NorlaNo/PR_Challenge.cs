@@ -96,9 +96,9 @@ namespace NorlaNo
 		/// <returns>The challege days.</returns>
 		public int GetChallegeDays()
 		{
-			// Now is subtracted from StartedAt, so a start in the past gives a negative count. A
-			// start 3.5 days ago gives -3. Uses local time.
-			return (int)(StartedAt - DateTime.Now).TotalDays;
+			// StartedAt is subtracted from now, as in GetChallegeWeeks: a start 3.5 days ago gives 3.
+			// Uses local time.
+			return (int)(DateTime.Now - StartedAt).TotalDays;
 		}
 		
 		/// <summary>
@@ -145,14 +145,14 @@ namespace NorlaNo
             // callback.
             if (ResourceKey == null || ResourceKey == string.Empty)
             {
-                Debug.LogWarning("Resource Key shouldn't be null while deleting the gamer");
+                Debug.LogWarning("Resource Key shouldn't be null while deleting the challenge");
                 return;
             }
 
             if (callbackFunction != null)
-                Delete("gamer/delete_gamer", data, callbackFunction);
+                Delete("challenge/delete_challenge", data, callbackFunction);
             else
-                Delete("gamer/delete_gamer", data, CallbackDeleteChallenge);
+                Delete("challenge/delete_challenge", data, CallbackDeleteChallenge);
         }
 		
 		

@@ -123,11 +123,11 @@ namespace NorlaNo {
 		/// </summary>
 		public bool IsScoreExpired(string desc)
 		{
-			// This only logs a warning, so the calls below still run on a null challenge and
-			// throw.
+			// Without challenge data no week can be compared, so the score is not expired.
 			if (PR_Facebook.prChallenge == null)
 			{
 				Debug.LogWarning("Challenge Datas are not loaded");
+				return false;
 			}
 
 			int curChallengeWeek = PR_Facebook.prChallenge.GetChallegeWeeks(DateTime.Now);

@@ -138,7 +138,7 @@ namespace NorlaNo
 
 		private static void DownloadProfilePicture()
 		{
-			Debug.Log("Picture URL" + fbProfile.picture);
+			Debug.Log("Picture URL" + fbProfile.picture.Split('?')[0]);
 			PR_Connector.Instance.DownloadProfilePicture(fbProfile.picture, CallbackProfilePicture);
 		}
 		
@@ -158,7 +158,14 @@ namespace NorlaNo
 					}
 				}
 				//Retrieve scores from PR server for the friend ID and the current profile ID
-				prGamer.FriendsScoreList(friendsIDList, scoreDesc, 50, 1, CallbackFriendScoresList);
+				if(prGamer != null)
+				{
+					prGamer.FriendsScoreList(friendsIDList, scoreDesc, 50, 1, CallbackFriendScoresList);
+				}
+				else
+				{
+					Debug.LogWarning("Gamer not loaded");
+				}
 			}
 			else
 			{
@@ -338,6 +345,11 @@ namespace NorlaNo
 					prGamer = new PR_Gamer(PR_Facebook.fbProfile.name, PR_Facebook.fbProfile.email, PR_Facebook.fbProfile.id);
 					prGamer.CreateGamer(CallbackCreateGamer);
 				}
+				else
+				{
+					FBProfileFailed("Failed to load Gamer Profile " + result["message"]);
+					Debug.Log(www.text);
+				}
 			}
 			else
 			{
@@ -448,7 +460,7 @@ namespace NorlaNo
 				
 				// A response that is not a JSON array is reported as an empty list, still through
 				// the success event.
-				if(MiniJSON.jsonDecode(www.text).GetType() != typeof(ArrayList))
+				if(!(MiniJSON.jsonDecode(www.text) is ArrayList))
 				{
 					FBScoreSortedSucceed(fbSortedScoresList);
 					return 0;

@@ -56,18 +56,17 @@ namespace NorlaNo {
 		}
 
 		/// <summary>
-		/// This sends the same load_game request as LoadGame, with the same parameters and default
-		/// callback.
+		/// Takes the same parameters and default callback as LoadGame.
 		/// </summary>
 		public void ResetGameData(Func<WWW, int> callbackFunction = null) {
 			Hashtable h = new Hashtable();
 			h.Add( "app_key",PR_Config.AppKey	);
 			h.Add( "game_id",PR_Config.GameID );
 			if (callbackFunction != null) {
-				this.Get("game/load_game", h, callbackFunction);
+				this.Get("game/reset_game_data", h, callbackFunction);
 			}
 			else {
-				this.Get("game/load_game", h, this.CallbackGameInfo);
+				this.Get("game/reset_game_data", h, this.CallbackGameInfo);
 			}
 		}
 

@@ -870,9 +870,11 @@ namespace NorlaNo
 			
 			PR_Config.Results += www.text ;
 			
-			// A reply that is not a JSON object, such as an error page, fails the Hashtable cast
-			// and throws here. A null decode passes null into SetData.
-			SetData((Hashtable)MiniJSON.jsonDecode(www.text));
+			// Only a gamer object is taken: a failed request, an error message or a reply that is
+			// not a JSON object, such as an error page, leaves the gamer as it was.
+			Hashtable result = MiniJSON.jsonDecode(www.text) as Hashtable;
+			if(www.error == null && result != null && result["message"] == null)
+				SetData(result);
 			return 0;
 		}
 			
@@ -937,8 +939,11 @@ namespace NorlaNo
 			PR_Config.Results += www.text ;
 			
 			// This refreshes all identity fields from the server. Later calls then carry the
-			// loaded ID and resource key.
-			SetData((Hashtable)MiniJSON.jsonDecode(www.text));
+			// loaded ID and resource key. A failed request, an error message or a reply that is not
+			// a JSON object leaves them as they were.
+			Hashtable result = MiniJSON.jsonDecode(www.text) as Hashtable;
+			if(www.error == null && result != null && result["message"] == null)
+				SetData(result);
 			return 0;
 		}
 		
