@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
 using NorlaNo;
 using UnityEngine;
 using Xunit;
@@ -106,18 +107,15 @@ public class OnlineTests
         WebApplication page = WebApplication.Create();
         page.Urls.Add("http://127.0.0.1:0");
         page.MapFallback(() => Results.Content("<html>Service Unavailable</html>", "text/html"));
-        page.StartAsync().Wait();
-        try
+        page.Start();
+        using (page)
+        using (Harness h = new Harness("Menu"))
         {
-            using (Harness h = new Harness("Menu"))
-            {
-                WWW.Host = new Uri(page.Urls.First()).Authority;
-                h.Run("wait 2.5", "tap btnClaim", "wait 1", "tap More Games", "wait 2");
-                Assert.Empty(Engine.Errors);
-                Assert.Contains("<html>Service Unavailable</html>", h.Output);
-            }
+            WWW.Host = new Uri(page.Urls.First()).Authority;
+            h.Run("wait 2.5", "tap btnClaim", "wait 1", "tap More Games", "wait 2");
+            Assert.Empty(Engine.Errors);
+            Assert.Contains("<html>Service Unavailable</html>", h.Output);
         }
-        finally { page.StopAsync().Wait(); }
     }
 
     [Fact]
