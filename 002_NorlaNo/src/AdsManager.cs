@@ -103,7 +103,7 @@ public class AdsManager : MonoBehaviour
 		
 		if (GlobalVariables.bAdUnionOn)
 		{
-			Debug.LogWarning("Showing Ads for Quatanex");
+			Debug.LogWarning("Showing Ads for AdUnion");
 			AdunionIns.Instance.ShowFullScreenAdCs(type);
 		}
 		else 

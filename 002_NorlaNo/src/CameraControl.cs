@@ -27,7 +27,7 @@ public class CameraControl : MonoBehaviour
 	
 	private Transform target;
 	private float cur_cameraRotation;
-	private float wan_cameraRotation;
+	private float tar_cameraRotation;
 	
 	private float curDistance = -80f;
 	private float targetDistance = -80f;
@@ -92,21 +92,21 @@ public class CameraControl : MonoBehaviour
 				targetDistance = -50f;
 				height = 15f;
 				targetFOV = 60;
-				wan_cameraRotation = 30;
+				tar_cameraRotation = 30;
 				break;
 				
 			case 1:
 				targetDistance = -60f;
 				height = 12f;
 				targetFOV = 45;
-				wan_cameraRotation = 0;
+				tar_cameraRotation = 0;
 				break;
 				
 			case 2:
 				targetDistance = -80f;
 				height = 18f;
 				targetFOV = 45;
-				wan_cameraRotation = 0;
+				tar_cameraRotation = 0;
 				break;
 		}
 	}
@@ -117,7 +117,7 @@ public class CameraControl : MonoBehaviour
 		// Each frame covers a fraction rotationDamp * deltaTime of the remaining gap, about 1/60
 		// at 60 fps. Distance and FOV move at twice that rate.
 		cur_cameraRotation = Mathf.LerpAngle(cur_cameraRotation, 
-		                                     wan_cameraRotation, 
+		                                     tar_cameraRotation, 
 		                                     rotationDamp * deltaTime);
 	
 		Quaternion currentRotation = Quaternion.Euler (0, cur_cameraRotation , 0);

@@ -10,7 +10,7 @@ public class Config_Links {
 	
 	public static string 	AppStoreLink_iOS		= "https://store.example/ios/jet-stunt-3d";
 	public static string 	AppStoreLink_Android	= "http://store.example/android/jet-stunt-3d";
-	public static string 	AppStoreLink_Quatanex		= "http://store.example/android/jet-stunt-3d-l";
+	public static string 	AppStoreLink_AdUnion		= "http://store.example/android/jet-stunt-3d-l";
 	public static string 	AppStoreLink_Amazon		= "http://store.example/amazon/jet-stunt-3d";
 	public static string 	AppStoreLink_WP8		= "http://store.example/wp8/jet-stunt-3d";
 	public static string 	AppStoreLink_Blackberry		= "http://store.example/blackberry/jet-stunt-3d";
@@ -23,7 +23,7 @@ public class Config_Links {
 	public static string 	GetStoreLink()
 	{
 		if (GlobalVariables.bAdUnionOn)
-			return AppStoreLink_Quatanex;
+			return AppStoreLink_AdUnion;
 		else if (GlobalVariables.bAmazonStore)
 			return AppStoreLink_Amazon;
 		else

@@ -16,7 +16,7 @@ public class HorizontalScroll : MonoBehaviour
     public bool bCanUpdate { get; set; }
     private Vector3 startPos;
     private Vector2 deltaPos;
-    private float lastYPos, targetYPos, offsetYPos;
+    private float lastXPos, targetYPos, offsetYPos;
 
 
     public float lerpSpeed = 1;
@@ -138,8 +138,7 @@ public class HorizontalScroll : MonoBehaviour
     public void OnClicked(TouchInfo touch)
     {
         deltaPos = Vector2.zero;
-        // Records the touch x even though the field name says y.
-        lastYPos = touch.touchPos.x;
+        lastXPos = touch.touchPos.x;
     }
 
     public void OnMoved(Vector2 pos)

@@ -43,8 +43,8 @@ public class PR_FacebookAndroidPlugin : MonoBehaviour
 
 		// Raw JNI is used so the C# string array is passed as one Java String[] argument rather
 		// than being spread as separate arguments.
-		IntPtr ssPermissions = AndroidJNI.GetMethodID( _facebookPlugin.GetRawClass(), "showLoginDialog", "([Ljava/lang/String;)V");
-		AndroidJNI.CallVoidMethod( _facebookPlugin.GetRawObject(), ssPermissions, AndroidJNIHelper.CreateJNIArgArray( new object[] {permissions} ) );
+		IntPtr showLoginDialog = AndroidJNI.GetMethodID( _facebookPlugin.GetRawClass(), "showLoginDialog", "([Ljava/lang/String;)V");
+		AndroidJNI.CallVoidMethod( _facebookPlugin.GetRawObject(), showLoginDialog, AndroidJNIHelper.CreateJNIArgArray( new object[] {permissions} ) );
 	}
 
 	/// <summary>

@@ -103,13 +103,13 @@ public class PR_Utility : MonoBehaviour {
 	}
 
 
-	public static System.DateTime ParseDateFromString(string name)
+	public static System.DateTime ParseDateFromString(string value)
 	{
 		System.DateTime temp = new System.DateTime(0);
-		if (System.DateTime.TryParse(name, out temp))
-			return System.DateTime.Parse(name);
+		if (System.DateTime.TryParse(value, out temp))
+			return System.DateTime.Parse(value);
 		
-		Debug.LogWarning("Date : Cannot parse the value of " + name);
+		Debug.LogWarning("Date : Cannot parse the value of " + value);
 		return System.DateTime.UtcNow;
 	}
 	public static System.TimeSpan CalculateTimeSpan(System.DateTime d1 , System.DateTime d2)

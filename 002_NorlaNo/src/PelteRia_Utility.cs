@@ -184,15 +184,15 @@ public class PelteRia_Utility : MonoBehaviour {
     /// <summary>
     /// Parser for datetime from string
     /// </summary>
-    /// <param name="name"></param>
+    /// <param name="value"></param>
     /// <returns></returns>
-    public static System.DateTime ParseDateFromString(string name)
+    public static System.DateTime ParseDateFromString(string value)
     {
         System.DateTime dummy;
-        if (System.DateTime.TryParse(name, out dummy))
-            return System.DateTime.Parse(name);
+        if (System.DateTime.TryParse(value, out dummy))
+            return System.DateTime.Parse(value);
 
-        Debug.LogWarning("Date : Cannot parse the value of " + name);
+        Debug.LogWarning("Date : Cannot parse the value of " + value);
         return System.DateTime.UtcNow;
     }
 }

@@ -327,10 +327,10 @@ public class PlayerControl : MonoBehaviour {
 		// vertical plane.
 		euler.y = 270;
 
-		var difference = Quaternion.Euler(euler);
+		var targetRotation = Quaternion.Euler(euler);
 		// Quaternion.Lerp clamps its factor to 1, so with a sensitivity of 10 the transform takes
 		// the target rotation at once.
-		transform.rotation = Quaternion.Lerp(transform.rotation, difference, sensitivity);
+		transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, sensitivity);
     }
 	
 	/// <summary>
@@ -429,8 +429,8 @@ public class PlayerControl : MonoBehaviour {
 	
 		}		
 
-        var difference = Quaternion.Euler(euler);
-		transform.rotation = Quaternion.Lerp(transform.rotation, difference, sensitivity);
+        var targetRotation = Quaternion.Euler(euler);
+		transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, sensitivity);
 
 		// curForce is not eased here, so this thrust stays at its last value. It is added once per
 		// frame on top of FixedUpdate's.

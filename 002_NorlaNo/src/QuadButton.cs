@@ -37,13 +37,13 @@ public class QuadButton : QuadBase
 
 
     /// <summary>
-    /// Wires the tk2d button so a click sends callBackFunction to objButton.
+    /// Wires the tk2d button so a click sends callBackFunction to objListener.
     /// </summary>
-    public void AddEventListener(GameObject objButton, string callBackFunction)
+    public void AddEventListener(GameObject objListener, string callBackFunction)
     {
         if (button)
         {
-            button.targetObject = objButton;
+            button.targetObject = objListener;
             button.messageName = callBackFunction;
         }
         else

@@ -31,10 +31,10 @@ public class TestPelteRia : MonoBehaviour {
 
             ArrayList arData = (ArrayList)MiniJSON.jsonDecode(www.text);
             // Each element is cast to Hashtable, so a non-object entry throws here.
-            foreach (Hashtable tbSales in arData)
+            foreach (Hashtable tbApp in arData)
             {
 				PelteRia_App app = new PelteRia_App();
-				app.SetData(tbSales);
+				app.SetData(tbApp);
 				
 				Debug.Log(app.Name);
 			}
