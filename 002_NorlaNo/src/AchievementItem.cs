@@ -38,8 +38,8 @@ public class AchievementItem : MonoBehaviour
 	public void Initialise(AchievementType type, string title, string description)
 	{					
 		this.type = type;
-		this.title = Localisation.instance.GetText(title.ToString());
-		this.description = Localisation.instance.GetText(description.ToString());
+		this.title = Localisation.instance.GetText(title);
+		this.description = Localisation.instance.GetText(description);
 
 		txtTitle.text = this.title;
 		txtDescription.text = this.description;

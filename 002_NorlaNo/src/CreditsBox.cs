@@ -4,8 +4,7 @@ public class CreditsBox : HUDBox
 {	
 	public static GameObject Create()
 	{
-	    GameObject obj = (GameObject)Instantiate(MenuResources.CreditsBox);
-	    return obj;
+	    return (GameObject)Instantiate(MenuResources.CreditsBox);
 	}
 	
 	protected override void Initialise()

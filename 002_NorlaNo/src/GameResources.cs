@@ -124,7 +124,7 @@ public class GameResources : MonoBehaviour {
         foreach (GameObject go in FieldRingsList)
         {
             // Matches by prefab asset name, for example "Field_03"; the first match wins.
-            if (go.name == name) return go as GameObject;
+            if (go.name == name) return go;
         }
         // Only the Field lookup logs a warning when nothing matches; the others return null
         // silently.
@@ -136,7 +136,7 @@ public class GameResources : MonoBehaviour {
     {
         foreach (GameObject go in ForestRingsList)
         {
-            if (go.name == name) return go as GameObject;
+            if (go.name == name) return go;
         }
         return null;
     }
@@ -145,7 +145,7 @@ public class GameResources : MonoBehaviour {
     {
         foreach (GameObject go in OceanRingsList)
         {
-            if (go.name == name) return go as GameObject;
+            if (go.name == name) return go;
         }
         return null;
     }
@@ -154,7 +154,7 @@ public class GameResources : MonoBehaviour {
     {
         foreach (GameObject go in DesertRingsList)
         {
-            if (go.name == name) return go as GameObject;
+            if (go.name == name) return go;
         }
         return null;
     }

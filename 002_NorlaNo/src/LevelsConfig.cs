@@ -101,7 +101,6 @@ public class LevelsConfig : MonoBehaviour {
 	//------------------------------------
 	public GameLevel GetLevelInfo(EnvironmentType type, double index)
 	{
-		GameLevel info = null;
 		Hashtable table = new Hashtable();
 		switch (type) {
 			case EnvironmentType.Field: 
@@ -120,8 +119,6 @@ public class LevelsConfig : MonoBehaviour {
 
 		// The key is index.ToString(), so it must match how SetData formats ID. An unmatched type
 		// leaves an empty table and the result is null.
-		info = (GameLevel)table[index.ToString()];
-
-		return info;
+		return (GameLevel)table[index.ToString()];
 	}
 }

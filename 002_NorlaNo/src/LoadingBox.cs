@@ -8,8 +8,7 @@ public class LoadingBox : MonoBehaviour
 	
 	public static GameObject Create()
 	{
-	    GameObject obj = (GameObject)Instantiate(MenuResources.LoadingBox);
-	    return obj;
+	    return (GameObject)Instantiate(MenuResources.LoadingBox);
 	}
 	
 	void Start ()

@@ -84,7 +84,7 @@ public class Localisation : MonoBehaviour
 			LanguageText data = new LanguageText();
 			data.SetData(ht);
 			// Hashtable.Add throws on a duplicate ID, stopping the load for the rest of the table.
-			stringIDMap.Add(data.ID.ToString(), data);
+			stringIDMap.Add(data.ID, data);
 		}
 
 	}

@@ -138,7 +138,7 @@ public class PR_Menu_FacebookDialogs : PR_Object {
 			Debug.Log(www.text);
 			
 		} else {
-			Debug.Log(www.error.ToString());	
+			Debug.Log(www.error);	
 		}
 		
 		return 0;

@@ -44,9 +44,7 @@ public class PR_Menu_Utilities : MonoBehaviour {
             if (index2 < 0)
                 index2 = strTextResult.Length;
 
-            string strToken = strTextResult.Substring(index1+1, index2 - index1 - 1);
-
-            accessToken = strToken;
+            accessToken = strTextResult.Substring(index1+1, index2 - index1 - 1);
 
             Debug.Log("Access Token received");
 

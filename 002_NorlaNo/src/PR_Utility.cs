@@ -38,8 +38,7 @@ public class PR_Utility : MonoBehaviour {
 		if (data[name] != null)
 		{
 			// "&#x0040;" is the HTML character reference for '@'; it is turned back into '@'.
-			string parsedString = ((string)data[name]).Replace("&#x0040;", "@");
-			return parsedString;
+			return ((string)data[name]).Replace("&#x0040;", "@");
 		}
 		
 		// A missing key gives an empty string, never null.
@@ -115,8 +114,7 @@ public class PR_Utility : MonoBehaviour {
 	public static System.TimeSpan CalculateTimeSpan(System.DateTime d1 , System.DateTime d2)
 	{
 		// Positive when d2 is later, e.g. d1 10:00 and d2 10:30 give 00:30:00.
-		System.TimeSpan tmSpan = d2-d1;
-		return tmSpan;
+		return d2-d1;
 	}
 
 	#endregion

@@ -65,8 +65,7 @@ public class PelteRia_Connector : MonoBehaviour {
 					// Every value is sent through ToString(), so it needs a meaningful string
 					// form.
 					foreach(DictionaryEntry pair in data) {
-						string strVal = pair.Value.ToString();
-						form.AddField(pair.Key.ToString(), strVal);
+						form.AddField(pair.Key.ToString(), pair.Value.ToString());
 					}
 				}
 

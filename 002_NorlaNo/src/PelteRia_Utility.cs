@@ -88,8 +88,7 @@ public class PelteRia_Utility : MonoBehaviour {
         if (data[name] != null)
         {
             // Decode the @ sign.
-            string retval = ((string)data[name]).Replace("&#x0040;", "@");
-            return retval;
+            return ((string)data[name]).Replace("&#x0040;", "@");
         }
 
         Debug.LogWarning("String : Cannot parse the value of " + name);

@@ -172,10 +172,10 @@ public class PlayerControl : MonoBehaviour {
 		tarForce = maxForce;
 		curForce = 0;
 		accelerator = new Vector3();
-		fountainEffect = (GameObject)GameResources.Particle_fountainEffect;
-		coinCollectionEffect = (GameObject)GameResources.Particle_coinEffect;
-		explosionEffect = (GameObject)GameResources.Particle_explosionEffect;
-		bigExplosionEffect = (GameObject)GameResources.Particle_bigExplosionEffect;
+		fountainEffect = GameResources.Particle_fountainEffect;
+		coinCollectionEffect = GameResources.Particle_coinEffect;
+		explosionEffect = GameResources.Particle_explosionEffect;
+		bigExplosionEffect = GameResources.Particle_bigExplosionEffect;
 
 
 		ismissionStarted = true;

@@ -876,8 +876,7 @@ public class PlayerProfile : MonoBehaviour {
 		SetBoolArrayValue(prefJets, jetArray);
 		SetBoolArrayValue(prefEnvironments, jetArray);
 
-		bool[] achArray = new bool[numAchievements];
-		SetBoolArrayValue(prefAchievements, achArray);
+		SetBoolArrayValue(prefAchievements, new bool[numAchievements]);
 	
         ShowRewards = true;
         CanRate = true;

@@ -12,9 +12,7 @@ public class RatingBox : MonoBehaviour {
 		Debug.Log("Creating Rating box");
 		
 		//create Object prefab 
-		GameObject _prefab = (GameObject) Instantiate(MenuResources.RatingBox);
-		
-		return _prefab;		
+		return (GameObject) Instantiate(MenuResources.RatingBox);
 		
 	}
 	

@@ -17,8 +17,7 @@ public class StoreBox : HUDBox {
 
 	public static GameObject Create()
 	{
-		GameObject storeObj = (GameObject)Instantiate(MenuResources.StoreBox);
-		return storeObj;
+		return (GameObject)Instantiate(MenuResources.StoreBox);
 	}
 	
 	protected override void Initialise()

@@ -6,8 +6,7 @@ using UnityEngine;
 public class TutorialsBox : HUDBox {
 	
 	public static GameObject Create(){
-		GameObject go = (GameObject)Instantiate (MenuResources.TutorialsBox);
-		return go;		
+		return (GameObject)Instantiate (MenuResources.TutorialsBox);
 	}
 	// Use this for initialization
 	protected override void Initialise () {

@@ -30,8 +30,7 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args)
         {
             type = JavaTypes.Find(className);
-            object[] a = JavaTypes.Unwrap(args);
-            instance = Activator.CreateInstance(type, a);
+            instance = Activator.CreateInstance(type, JavaTypes.Unwrap(args));
         }
 
         public void Call(string methodName, params object[] args) { JavaTypes.Invoke(type, instance, methodName, args); }

@@ -86,8 +86,7 @@ namespace NorlaNo
 			TimeSpan span = time - StartedAt;
 			// The cast applies to TotalDays before the division: 20.9 days gives 20 / 7 = 2 weeks,
 			// and -10.5 days gives -10 / 7 = -1.
-			int weeks = (int)span.TotalDays / 7;
-			return weeks;
+			return (int)span.TotalDays / 7;
 		}
 		
 		/// <summary>

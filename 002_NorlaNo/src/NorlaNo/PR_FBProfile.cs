@@ -39,7 +39,7 @@ namespace NorlaNo
 			this.email = PR_Utility.ParseString(data,"email");
 			this.link = PR_Utility.ParseString(data,"link");
 			// Holds the access token, so this URL should not be logged or shared.
-			this.picture = string.Format("https://graph.facebook.com/{0}/picture?type=large&access_token={1}", this.id.ToString (), PR_Config.FBAccessToken);
+			this.picture = string.Format("https://graph.facebook.com/{0}/picture?type=large&access_token={1}", this.id, PR_Config.FBAccessToken);
 		}
 		
 		/* Calling Restfull Facebook API to get the FB user info */
@@ -62,7 +62,7 @@ namespace NorlaNo
 				if(www.error == null){
 					Debug.Log(www.text);
 				}else{
-					Debug.Log (www.error.ToString());
+					Debug.Log (www.error);
 				}
 			
 			return 0;

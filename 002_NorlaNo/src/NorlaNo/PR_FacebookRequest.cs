@@ -83,7 +83,7 @@ namespace NorlaNo
 			}
 			else
 			{
-				Debug.Log(www.error.ToString());
+				Debug.Log(www.error);
 			}
 			return 0;
 		}
