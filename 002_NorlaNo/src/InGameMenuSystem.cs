@@ -73,9 +73,9 @@ public class InGameMenuSystem : MonoBehaviour
 		if (GlobalVariables.bBannerAds)
 		{
 			Debug.Log("Not showing banner ads in game");
-			// Hidden then shown again with argument 8.
+			// Hidden then shown again, at the bottom right.
 			AdsManager.instance.HideBannerAds();
-			AdsManager.instance.ShowBannerAds(8);
+			AdsManager.instance.ShowBannerAds(AdUnionBannerPos.POS_RIGHT_BOTTOM);
 		}
 	}
 

@@ -86,7 +86,7 @@ public class InGameSummaryMenu : InGameMenu {
 
 	public void onSummaryExit()
 	{
-		FadeManager.instance.FadeTo(EFadeType.FadeToBlack,0.5f);
+		FadeManager.instance.FadeTo(EFadeType.FadeToBlack,GlobalVariables.transitionTime);
 		// The one-second delay is longer than the 0.5 s fade, so the menu scene loads behind a
 		// black screen.
 		Invoke("LoadMenu",1f);

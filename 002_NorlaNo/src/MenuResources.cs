@@ -169,7 +169,7 @@ public class MenuResources : MonoBehaviour
 		string path = "QuadUIResources/Environments/Prefabs/";
 		string[] Environments =  { "Field_Normal", "Field_Rain", "Field_Snow", "Forest_Normal", "Forest_Rain", "Forest_Snow", "Ocean_Normal", "Ocean_Rain", "Ocean_Snow" , "Desert_Normal" , "Desert_Rain" };
 		
-		Static_Environments = new GameObject[11];
+		Static_Environments = new GameObject[Environments.Length];
 
 		for (int i = 0; i < Static_Environments.Length; i++)
 		{

@@ -100,7 +100,7 @@ public class MenuSystem : MonoBehaviour {
 		{
 			// Hiding before showing avoids stacking a second banner when the scene reloads.
 			AdsManager.instance.HideBannerAds();
-			AdsManager.instance.ShowBannerAds(2);
+			AdsManager.instance.ShowBannerAds(AdUnionBannerPos.POS_RIGHT_TOP);
 		}
 
 	}
