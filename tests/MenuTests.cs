@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Menu jobs, run from the player's scene table and commands.</summary>
+/// <summary>The menus, run from the player's scene table and commands.</summary>
 public class MenuTests
 {
     /// <summary>The menu on a fresh profile, its daily reward box closed.</summary>

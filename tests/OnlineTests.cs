@@ -9,7 +9,7 @@ using NorlaNo;
 using UnityEngine;
 using Xunit;
 
-/// <summary>G16 Facebook login and G15 More Games, against the back-end stand-in.</summary>
+/// <summary>Facebook login and More Games, against the back-end stand-in.</summary>
 public class OnlineTests
 {
     const string Gamer = "http://api.gameservice.example/gamer?app_key=YOUR_APP_KEY&game_id=28&facebook_id=100001";

@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>G18: the player profile, through PlayerProfile and the PlayerPrefs file.</summary>
+/// <summary>The player profile, through PlayerProfile and the PlayerPrefs file.</summary>
 public class ProfileTests
 {
     public ProfileTests()

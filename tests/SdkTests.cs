@@ -5,7 +5,7 @@ using NorlaNo;
 using UnityEngine;
 using Xunit;
 
-/// <summary>S1-S9: the SDK test screens, from the player's scene table and GUI clicks, against the
+/// <summary>The SDK test screens, from the player's scene table and GUI clicks, against the
 /// server stand-in (whose request log, printed in process, shows what reached it).</summary>
 public class SdkTests : IDisposable
 {
@@ -24,7 +24,7 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void S1_MainOpensEachScreenAndEachComesBack()
+    public void MainOpensEachScreenAndEachComesBack()
     {
         Open("PR_Menu_Main");
         string[][] screens =
@@ -46,7 +46,7 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void S2_ApiTestsShowTheServersAnswersAndClear()
+    public void ApiTestsShowTheServersAnswersAndClear()
     {
         string shown = Open("PR_Menu_APITests", "tap Clear", "tap Create Gamer", "wait 0.1", "tap Load Gamer", "tap COUNT", "wait 0.1",
             "type 1 99999", "tap Set Daily Score", "tap Set Weekly Score", "tap Set Daily Scores List", "wait 0.1", "tap Get Gamer Score List",
@@ -66,7 +66,7 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void S3_DialogsPostRequestAndGiveLifeThenTheFriendAcceptsTheRequest()
+    public void DialogsPostRequestAndGiveLifeThenTheFriendAcceptsTheRequest()
     {
         Environment.SetEnvironmentVariable("FB_USER", "100001");
         string alice = Open("PR_Menu_FacebookDialogs", "tap Get Gamer Info", "wait 1", "tap Post Dialog Test", "tap Send App Request",
@@ -84,7 +84,7 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void S4_WorkFlowRanksComparesSortedSharesAndLogsOut()
+    public void WorkFlowRanksComparesSortedSharesAndLogsOut()
     {
         // Two of the compared friends' daily scores first, from the API test screen.
         string shown = Open("PR_Menu_APITests", "type 0 2", "tap Create Gamer", "wait 0.1", "type 1 500", "tap Set Daily Score",
@@ -106,7 +106,7 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void S5_PurchasesAreAnsweredUnpaidAndRestoreAnswers()
+    public void PurchasesAreAnsweredUnpaidAndRestoreAnswers()
     {
         string shown = Open("PR_Menu_InAppPurchases", "wait 0.1", "tap Buy Small Pack", "tap Buy Medium Pack", "tap Buy Large Pack",
             "tap Android purchased test", "tap Android Item unavailable test", "tap Restore Transactions", "wait 0.1");
@@ -119,7 +119,7 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void S6_PushRegistersSendsAndUnregisters()
+    public void PushRegistersSendsAndUnregisters()
     {
         string shown = Open("PR_Menu_PushNotification", "tap Get Gamer Info", "wait 1", "tap Register Device", "wait 0.1",
             "type 0 100001", "tap Send Push Notification", "wait 0.1", "tap UnRegister Device", "wait 0.1", "show");
@@ -131,7 +131,7 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void S7_UtilitiesFetchAndShowAnExtendedToken()
+    public void UtilitiesFetchAndShowAnExtendedToken()
     {
         Open("PR_Menu_Utilities");
         string temp = (string)((Hashtable)MiniJSON.jsonDecode(new WWW("http://graph.facebook.com/login", new WWWForm()).text))["access_token"];
@@ -143,14 +143,14 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void S8_TestPelteRiaPrintsThePromoApps()
+    public void TestPelteRiaPrintsThePromoApps()
     {
         Assert.Contains("Sky Racer\nCloud Hopper\nHarbor Tycoon\n", Open("TestPelteRia", "tap Get App List", "wait 0.1"));
         Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void S9_EachAdButtonReachesTheAdStandIn()
+    public void EachAdButtonReachesTheAdStandIn()
     {
         com.letang.adunion.JoyAd4Unity.Shown.Clear();
         Open("AdunionEntry", "tap Show game start ad", "tap Show game pause ad", "tap Show game exit ad", "tap Show game gift",
